@@ -79,7 +79,7 @@ public static class Context
     /// Placeholders are "{0}", "{1}", ... matched by array index; each one is replaced everywhere
     /// it appears. Any locale other than "en_US" falls back to zh_CN text.
     /// </summary>
-    public static string GetText(string key, string[] replaces = null)
+    public static string GetText(string key, params string[] replaces)
     {
         string locale = Context.locale;
         

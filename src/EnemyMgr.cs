@@ -154,6 +154,7 @@ public class EnemyMgr : MonoBehaviour
         if (isLevelUp)
         {
             Context.LogEvent("gt_levelup", "aflev", Context.persistent.level);
+            if (UIRatings.ShouldPrompt()) UIHome.inst.LoadAndShowUI("UIRatings");
             isWaveOver = false;
         }
         else isWaveOver = false;

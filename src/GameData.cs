@@ -139,6 +139,7 @@ public static class GameData
     {
         var old = myCoins;
         myCoins += v;
+        Context.persistent.coins = myCoins;
         Context.eventCenter.coinsUpdateEvent1.Invoke(old);
         Context.eventCenter.coinsUpdateEvent.Invoke();
         AudioPlayer.PlaySound("coin", 1f, null);

@@ -28,7 +28,7 @@ public class GuideMgr : UnityEngine.MonoBehaviour {
 		// Inactive children are included so guide panels hidden in the scene can still be found
 		// and shown per step.
 		guides = this.GetComponentsInChildren<Guide>(true).ToList();
-		if (Context.playerType == PlayerType.normal) {
+		if (Context.playerType == PlayerType.new_player) {
 			isActivating = true;
 			// Enemies stay paused for the whole tutorial and are released only when the last step
 			// finishes.

@@ -20,6 +20,7 @@ public class ItemView : MonoBehaviour
     {
         _scrollView = GetComponent<ScrollRect>();
         _contentTrans = _scrollView.content;
+        _scrollView.onValueChanged.AddListener(v => OnScroll());
     }
 
     void Start()

@@ -33,6 +33,7 @@ public static class Native
 
     public static void rate5Star()
     {
+        Application.OpenURL("market://details?id=" + Application.identifier);
     }
 
     public static void SendMail(string address, string subject, string content)

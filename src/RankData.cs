@@ -7,7 +7,7 @@ using UnityEngine;
 
 static class RankData
 {
-    private static string host = "https://rank.example";
+    private static string host = Environment.GetEnvironmentVariable("RANK_SERVER") ?? "https://rank.example";
 
     public class RankItemData
     {

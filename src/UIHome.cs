@@ -63,7 +63,7 @@ public class UIHome : MonoBehaviour
         }
         else
         {
-            channel = Context.playerType == PlayerType.newcomer ? "new" : "default";
+            channel = Context.playerType == PlayerType.new_player ? "new" : "default";
             PlayerPrefs.SetString("channel", channel);
         }
         TalkingDataGA.OnStart("YOUR_TALKINGDATA_APP_ID", channel);
@@ -71,7 +71,7 @@ public class UIHome : MonoBehaviour
         Debug.Log("channel:" + channel);
     }
 
-    public void UpdateBtnsActivation() { }
+    public void UpdateBtnsActivation() { goAddGems.SetActive(Context.supportIAP); btnSubs.gameObject.SetActive(Context.supportSubs); }
 
     private void OnSDKInit()
     {

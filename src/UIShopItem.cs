@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Numerics;
 using UnityEngine;
 using UnityEngine.UI;
+using Vector2 = UnityEngine.Vector2;
 
 /// <summary>
 /// One shop row for a plant level; the purchase type decides the button art, price and whether the

@@ -1,0 +1,4 @@
+/// <summary>
+/// Called by AudioPlayer once a clip's length has passed.
+/// </summary>
+public delegate void AudioCallBack();

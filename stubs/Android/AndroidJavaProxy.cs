@@ -1,0 +1,38 @@
+// Stands in for Unity's AndroidJavaProxy: the Java side calls the proxy's C# methods by name.
+using System;
+using System.Linq;
+using System.Reflection;
+
+namespace UnityEngine
+{
+    public class AndroidJavaProxy
+    {
+        public readonly AndroidJavaClass javaInterface;
+
+        public AndroidJavaProxy(string javaInterface) : this(new AndroidJavaClass(javaInterface)) { }
+
+        public AndroidJavaProxy(AndroidJavaClass javaInterface) { this.javaInterface = javaInterface; }
+
+        // Java objects among the args reach AndroidJavaObject parameters wrapped; strings and primitives pass as they are.
+        public virtual AndroidJavaObject Invoke(string methodName, object[] args)
+        {
+            args ??= new object[0];
+            var m = GetType().GetMethods(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance)
+                .FirstOrDefault(k => k.Name == methodName && AndroidJavaObject.Fits(k.GetParameters(), args))
+                ?? throw new Exception("No such proxy method: " + GetType() + "." + methodName);
+            return AndroidJavaObject.Wrap(m.Invoke(this, BindingFlags.DoNotWrapExceptions, null, AndroidJavaObject.Coerce(m.GetParameters(), args), null));
+        }
+
+        public virtual AndroidJavaObject Invoke(string methodName, AndroidJavaObject[] javaArgs) =>
+            Invoke(methodName, javaArgs.Select(a => a?.obj).ToArray());
+    }
+
+    internal sealed class AndroidJavaRunnableProxy : AndroidJavaProxy
+    {
+        private readonly AndroidJavaRunnable runnable;
+
+        public AndroidJavaRunnableProxy(AndroidJavaRunnable runnable) : base("java.lang.Runnable") { this.runnable = runnable; }
+
+        public void run() => runnable();
+    }
+}

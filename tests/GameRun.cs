@@ -1,0 +1,48 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+
+// Runs the start (host/) in its own process with its own data folder, feeds it commands, and keeps what it printed.
+public class GameRun
+{
+    public readonly string DataDir = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+    public readonly Dictionary<string, string> Env = new Dictionary<string, string>();
+    public string Output = "";
+
+    public GameRun() { Directory.CreateDirectory(DataDir); }
+
+    public string Run(params string[] commands)
+    {
+        var dir = AppContext.BaseDirectory;
+        var psi = new ProcessStartInfo("dotnet", Path.Combine(dir, "Host.dll"))
+        {
+            RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true,
+            UseShellExecute = false, WorkingDirectory = dir,
+        };
+        psi.Environment["GAME_DATA_DIR"] = DataDir;
+        foreach (var kv in Env) psi.Environment[kv.Key] = kv.Value;
+        using var p = Process.Start(psi);
+        var err = p.StandardError.ReadToEndAsync();
+        var outp = p.StandardOutput.ReadToEndAsync();
+        foreach (var c in commands) p.StandardInput.WriteLine(c);
+        p.StandardInput.Close();
+        if (!p.WaitForExit(300_000)) { p.Kill(true); throw new TimeoutException("the game did not end"); }
+        Output = outp.Result + err.Result;
+        return Output;
+    }
+
+    // The text of the first shown label whose path ends with the given path, from the last `show`.
+    public string Label(string pathEnd)
+    {
+        var shows = Output.Split("\n--\n");
+        var last = shows.Length > 1 ? shows[shows.Length - 2] : Output;
+        var line = last.Split('\n').LastOrDefault(l => l.Split(' ')[0].EndsWith(pathEnd));
+        if (line == null) return null;
+        var close = line.IndexOf(") ");
+        return close < 0 ? "" : line.Substring(close + 2).TrimEnd('\r');
+    }
+
+    public string Prefs => File.ReadAllText(Path.Combine(DataDir, "prefs.json"));
+}
