@@ -7,10 +7,10 @@ using UnityEngine.UI;
 
 static class Prefabs
 {
-    static readonly Dictionary<string, GameObject> Fields = new Dictionary<string, GameObject>();
+    static readonly Dictionary<string, GameObject> ByName = new Dictionary<string, GameObject>();
 
-    // A prefab that a scene field references.
-    public static GameObject Get(string name) => Fields[name];
+    // A prefab by its name, for the scene's fields.
+    public static GameObject Get(string name) => ByName[name];
 
     public static void BuildAll()
     {
@@ -26,6 +26,7 @@ static class Prefabs
 
     static void Board()
     {
+        // The slot's canvas sorts with the main one (no override), so a pot's raycaster puts it above the drag layer.
         var hb = Root("HeroBase", null, 150, 150);
         var t = hb.transform;
         var canvas = hb.AddComponent<Canvas>();
@@ -71,7 +72,7 @@ static class Prefabs
         }
 
         foreach (var n in new[] { "fxBoom", "fxMerge", "fxShouJi", "fxCrit", "fxStunned" }) Arm(n, null, ("newAnimation", .5f, 0f));
-        Fields["fxShouJi"].AddComponent<Canvas>();
+        ByName["fxShouJi"].AddComponent<Canvas>();
         B.Label("Text", Root("fxDeadCoin", null, 200, 50).transform, 0, 0, "", 200, 50);
     }
 
@@ -214,13 +215,13 @@ static class Prefabs
         var yes = Btn("btnYes", t, 0, -150, rat, "OnTapRate", "btn-rate-now");
         Set(rat, "txtRateUs", Key("tap-to-star", t, 0, 300, 560), "txtDesc", B.Label("txtDesc", t, 0, 180, "", 560, 150),
             "stars", Enumerable.Range(0, 5).Select(i => B.Img("star", stars.transform, -200 + 100 * i, 0, 80, 80)).ToArray(),
-            "starSprs", Sprs("starOff", "starOn"), "animator", stars.GetComponent<Animator>(), "txtBtnYes", yes.GetComponentInChildren<Text>());
+            "starSprs", Sprs("starOff", "starOn"), "animator", stars.GetComponent<Animator>(), "txtBtnYes", yes.GetComponentInChildren<Text>(true));
         Btn("btnNo", t, 0, -270, rat, "OnTapNO", "btn-nothanks");
     }
 
     // A prefab root under the inactive holder (nothing runs while it is built), kept by name and at its path.
     static GameObject Root(string name, string path = null, float w = 100, float h = 100) =>
-        Fields[name] = B.Prefab(B.Node(name, null, 0, 0, w, h), path);
+        ByName[name] = B.Prefab(B.Node(name, null, 0, 0, w, h), path);
 
     // A panel under prefab/UI/: fills its parent, "mask" its opaque background catching taps, a title, a close button.
     static T Panel<T>(string name, string title, bool close = true) where T : UIBase

@@ -75,7 +75,7 @@ static class Program
         catch (Exception e)
         {
             if (e is TargetInvocationException && e.InnerException != null) e = e.InnerException;
-            Debug.LogException(e);
+            UnityEngine.Debug.LogException(e);
             return false;
         }
     }
@@ -129,6 +129,10 @@ static class Program
                 if (p1 == null || p2 == null) break;
                 InputSim.Down(p1.Value);
                 yield return null;
+                // A first small step past the 10 px drag threshold, as a finger starts a drag, then the rest in 10 steps.
+                var d = p2.Value - p1.Value;
+                InputSim.Move(p1.Value + d * Math.Min(1, 12 / Math.Max(d.magnitude, 1)));
+                yield return null;
                 for (var i = 1; i <= 10; i++)
                 {
                     InputSim.Move(Vector2.Lerp(p1.Value, p2.Value, i / 10f));
@@ -149,7 +153,7 @@ static class Program
                 break;
             case "show":
                 var under = a.Length > 1 ? new[] { Find(a[1]) } : _roots.Select(r => r.transform).ToArray();
-                foreach (var txt in under.Where(u => u != null).SelectMany(u => u.GetComponentsInChildren<Text>()))
+                foreach (var txt in under.Where(u => u != null).SelectMany(u => u.GetComponentsInChildren<Text>()).Where(x => x.isActiveAndEnabled))
                 {
                     var c = CanvasPoint(txt.rectTransform);
                     Console.WriteLine($"{PathOf(txt.transform)} ({Math.Round(c.x)}, {Math.Round(c.y)}) {txt.text?.Replace("\n", "\\n")}");

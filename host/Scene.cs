@@ -8,8 +8,8 @@ using Step = GuideMgr.GuideStep;
 static class Scene
 {
     // Slots: 3 columns, 4 rows, slot i at column i % 3, row i / 3; the enemy path runs above them.
-    static readonly float[] SlotX = { -170, 0, 170 }, SlotY = { 60, -60, -180, -300 };
-    static readonly Vector2[] Path = { new(380, 420), new(-230, 420), new(-230, 300), new(230, 300), new(230, 180), new(-380, 180) };
+    static readonly float[] SlotX = { -170, 0, 170 }, SlotY = { 200, 90, -20, -130 };
+    static readonly Vector2[] Path = { new(380, 490), new(-230, 490), new(-230, 410), new(230, 410), new(230, 330), new(-380, 330) };
 
     // The scene's root objects, inactive until the start activates them in this order.
     public static GameObject[] Build()
@@ -56,7 +56,7 @@ static class Scene
         B.Img("Image", gems, -60, 0, 50, 50, false);
         var addGems = B.Img("btnAdd", gems, 80, 0, 40, 40).gameObject;
         var btnSubs = B.Btn("btnSubs", h, 280, -60, 70, 90);
-        var btnSettings = B.Btn("btnSettings", h, 275, 530, 70, 70, home, "OnTapSettings");
+        B.Btn("btnSettings", h, 275, 530, 70, 70, home, "OnTapSettings");
         var btnRank = B.Btn("btnRank", h, -280, -190, 70, 90, home, "OnTapRank");
         var btnQuest = B.Btn("btnQuest", h, -280, 60, 70, 90, home, "OnTapQuest");
         var btnSpin = B.Btn("btnSpin", h, -280, -60, 70, 90, home, "OnTapSpin");
@@ -74,11 +74,11 @@ static class Scene
         GameObject Tag(Button b) { var t = B.Img("tag", b.transform, 25, 35, 24, 24, false).gameObject; t.SetActive(false); return t; }
 
         // The test menu: hidden until ten quick taps on the coin icon.
-        var gm = B.Node("GM", bottom, 0, 330, 640, 160).transform;
+        var gm = B.Node("GM", bottom, 0, 435, 640, 100).transform;
         var gmCalls = new[] { "OnGMAddCoins", "OnGMAddGems", "OnGMCleanData", "OnGMGotoLevel", "OnGMPause", "OnGMLevelUp" };
         for (var i = 0; i < gmCalls.Length; i++)
-            B.Label("Text", B.Btn(gmCalls[i].Substring(4), gm, -200 + 200 * (i % 3), 50 - 50 * (i / 3), 180, 40, home, gmCalls[i]).transform, 0, 0, gmCalls[i].Substring(4), 180, 40);
-        var gmLevel = B.Img("level", gm, 0, -50, 200, 40);
+            B.Label("Text", B.Btn(gmCalls[i].Substring(4), gm, -225 + 150 * (i % 4), 25 - 50 * (i / 4), 140, 40, home, gmCalls[i]).transform, 0, 0, gmCalls[i].Substring(4), 140, 40);
+        var gmLevel = B.Img("level", gm, 150, -25, 290, 40);
         gm.gameObject.SetActive(false);
 
         // Overlays played by animation: boss coming, claims, win and loss.
@@ -92,7 +92,7 @@ static class Scene
         var bossComing = Over("bossComing", null);
         B.Img("boss-coming", bossComing.transform, 0, 0, 300, 100, false).gameObject.AddComponent<i18nImg>();
 
-        var drones = B.Node("droneContainer", h, 0, 200, 200, 120);
+        var drones = B.Node("droneContainer", h, 0, 320, 200, 120);
         var drone = B.Btn("drone", drones.transform, 0, 0, 140, 90);
         Anim(drone.gameObject, "drone", 10, "onBeforeOut", 9, "OnAnimationOver", 10);
         B.Wire(drone, drone.gameObject.AddComponent<Drone>(), "onTap");

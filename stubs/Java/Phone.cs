@@ -52,8 +52,6 @@ namespace Jvm.com.unity3d.player
     internal static class UnityPlayer
     {
         public static android.app.Activity currentActivity = new();
-
-        public static void UnitySendMessage(string gameObject, string method, string arg) => GameObject.Find(gameObject)?.SendMessage(method, arg);
     }
 }
 
