@@ -97,15 +97,16 @@ static class Prefabs
         var shop = Panel<UIShop>("UIShop", "shop-title");
         Set(shop, "itemView", List(shop.transform, -30, 900, shopRow));
 
-        // Spin: six prizes on the wheel, 24 lamps made from the first, ad and gem spins.
+        // Spin: six prizes counter-clockwise from the top pointer, each facing out (turning -60° x i lands prize i upright), 24 lamps made from the first, ad and gem spins.
         var spin = Panel<UISpin>("UISpin", "spin-title");
         t = spin.transform;
         var wheel = B.Img("wheel", t, 0, 100, 500, 500, false).transform;
         var prizes = B.Node("prizes", wheel, 0, 0, 500, 500).transform;
         for (var i = 0; i < 6; i++)
         {
-            var a = Mathf.PI / 2 - i * Mathf.PI / 3;
+            var a = Mathf.PI / 2 + i * Mathf.PI / 3;
             var prize = B.Node(i.ToString(), prizes, 160 * Mathf.Cos(a), 160 * Mathf.Sin(a), 120, 120).transform;
+            prize.localEulerAngles = new Vector3(0, 0, 60 * i);
             B.Img("Image", prize, 0, 10, 80, 80, false);
             B.Label("Text", prize, 0, -45, "", 120);
         }

@@ -102,6 +102,8 @@ static class Scene
         foreach (var n in new[] { "finger", "circle" }) B.Img(n, gesture.transform, 0, 0, 80, 80, false).gameObject.AddComponent<CanvasGroup>();
         gesture.SetActive(false);
         var container = B.Fill("container", h);
+        // Keeps panels clear of a notch; their masks (UIBase) stretch back under it.
+        container.AddComponent<IPXAdjust>();
 
         Set(home, "lblCoins", B.Label("lblCoins", coins, 30, 0, "", 150), "lblGems", B.Label("lblGems", gems, 20, 0, "", 120),
             "lblLevelPrv", B.Label("lblLevelPrv", h, -80, 470, "", 60), "lblLevelCrt", B.Label("lblLevelCrt", h, 0, 470, "", 60),

@@ -40,8 +40,8 @@ public class HeroMgr : MonoBehaviour
             heroPb.transform.SetScale(1f);
             heroPb.transform.ResetPosition();
             (heroPb.transform as RectTransform).anchoredPosition = Vector2.zero;
-            heroes[index].updateStatus();
             heroes[index].gameObject.SetActive(true);
+            heroes[index].updateStatus();
 
             // Saving runs after the load, so the stored grid matches what is displayed.
             syncHeroInfo();

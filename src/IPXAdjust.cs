@@ -5,9 +5,10 @@ public class IPXAdjust : MonoBehaviour
     public bool revert;
     /// <summary>
     /// Only stretched-width rects are adjusted; offsets of 44 top and 24 bottom push the rect
-    /// inside the notch area, or outside it when revert is set.
+    /// inside the notch area, or outside it when revert is set. Start, as UIBase sets revert
+    /// after AddComponent has already run Awake.
     /// </summary>
-    void Awake()
+    void Start()
     {
         if (Native.HasNotch())
         {

@@ -52,6 +52,7 @@ public class UIHome : MonoBehaviour
         Context.eventCenter.updateRedDotEvent += UpdateQuestTag;
 
         SdkFenvaDex.GetInstance().Init();
+        SdkFenvaDexNew.GetInstance().Init();
         OnSDKInit();
 
         var channel = "";
@@ -71,7 +72,11 @@ public class UIHome : MonoBehaviour
         Debug.Log("channel:" + channel);
     }
 
-    public void UpdateBtnsActivation() { goAddGems.SetActive(Context.supportIAP); btnSubs.gameObject.SetActive(Context.supportSubs); }
+    public void UpdateBtnsActivation()
+    {
+        goAddGems.SetActive(Context.supportIAP);
+        btnSubs.gameObject.SetActive(Context.supportSubs);
+    }
 
     private void OnSDKInit()
     {

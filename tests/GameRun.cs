@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Text.Json.Nodes;
 
 // Runs the start (host/) in its own process with its own data folder, feeds it commands, and keeps what it printed.
 public class GameRun
@@ -43,6 +44,20 @@ public class GameRun
         var close = line.IndexOf(") ");
         return close < 0 ? "" : line.Substring(close + 2).TrimEnd('\r');
     }
+
+    // Saves a PlayerPrefs key in the data folder before the start runs (int, float or string, as the game keeps it).
+    public GameRun Seed(string key, object value)
+    {
+        var file = Path.Combine(DataDir, "prefs.json");
+        var root = File.Exists(file) ? JsonNode.Parse(File.ReadAllText(file)).AsObject() : new JsonObject { ["ints"] = new JsonObject(), ["floats"] = new JsonObject(), ["strings"] = new JsonObject() };
+        var kind = value is int ? "ints" : value is float ? "floats" : "strings";
+        root[kind][key] = value is int i ? JsonValue.Create(i) : value is float f ? JsonValue.Create(f) : JsonValue.Create(value.ToString());
+        File.WriteAllText(file, root.ToJsonString());
+        return this;
+    }
+
+    // A player who has played before: no tutorial, no offline time.
+    public GameRun OldPlayer() => Seed("lastPlayTime", DateTime.Now.ToString());
 
     public string Prefs => File.ReadAllText(Path.Combine(DataDir, "prefs.json"));
 }
