@@ -7,11 +7,8 @@ namespace UnityEngine
 {
     public class AndroidJavaProxy
     {
-        public readonly AndroidJavaClass javaInterface;
-
-        public AndroidJavaProxy(string javaInterface) : this(new AndroidJavaClass(javaInterface)) { }
-
-        public AndroidJavaProxy(AndroidJavaClass javaInterface) { this.javaInterface = javaInterface; }
+        // The Java interface must exist, as on a device.
+        public AndroidJavaProxy(string javaInterface) => AndroidJavaObject.FindClass(javaInterface);
 
         // Java objects among the args reach AndroidJavaObject parameters wrapped; strings and primitives pass as they are.
         public virtual AndroidJavaObject Invoke(string methodName, object[] args)
@@ -22,9 +19,6 @@ namespace UnityEngine
                 ?? throw new Exception("No such proxy method: " + GetType() + "." + methodName);
             return AndroidJavaObject.Wrap(m.Invoke(this, BindingFlags.DoNotWrapExceptions, null, AndroidJavaObject.Coerce(m.GetParameters(), args), null));
         }
-
-        public virtual AndroidJavaObject Invoke(string methodName, AndroidJavaObject[] javaArgs) =>
-            Invoke(methodName, javaArgs.Select(a => a?.obj).ToArray());
     }
 
     internal sealed class AndroidJavaRunnableProxy : AndroidJavaProxy

@@ -55,13 +55,7 @@ namespace Jvm.com.ss.union.sdk.ad.dto
     {
         internal class ExpectedImageSize
         {
-            public int width, height;
-
-            public ExpectedImageSize(int width, int height)
-            {
-                this.width = width;
-                this.height = height;
-            }
+            public ExpectedImageSize(int width, int height) { }
         }
 
         public object context;

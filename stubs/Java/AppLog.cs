@@ -16,7 +16,7 @@ namespace Jvm.com.fenvadex.applog
         private static readonly List<AndroidJavaProxy> observers = new();
         private static readonly Dictionary<string, string> customNetParams = new();
         private static bool started, autoActive = true;
-        private static string userUniqueId, abSrvVersion;
+        private static string userUniqueId;
 
         // The AB group is a device setting: GAME_AB_GROUP (A or B), default A.
         private static string Group => J.Env("GAME_AB_GROUP", "A");
@@ -50,7 +50,7 @@ namespace Jvm.com.fenvadex.applog
         public static string getUserUniqueID() => userUniqueId;
         public static void setCustomNetParams(string key, string value) => customNetParams[key] = value;
         public static void setHeaderInfo(java.util.HashMap custom) { }
-        public static void setAbSrvVersion(string version) => abSrvVersion = version;
+        public static void setAbSrvVersion(string version) { }
 
         public static JSONObject getAbConfig() => new("{\"airdrop\":{\"val\":\"" + Group + "\",\"vid\":\"" + Vid + "\"}}");
         public static JSONObject getAbConfig(string key, JSONObject defaultValue) =>

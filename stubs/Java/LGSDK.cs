@@ -131,11 +131,9 @@ namespace Jvm.com.fenvadex.sdk.open.aweme.@base
 {
     internal class TikTokMicroAppInfo
     {
-        private string appTitle, description, appId, appUrl;
-
-        public void setAppTitle(string v) => appTitle = v;
-        public void setDescription(string v) => description = v;
-        public void setAppId(string v) => appId = v;
-        public void setAppUrl(string v) => appUrl = v;
+        public void setAppTitle(string v) { }
+        public void setDescription(string v) { }
+        public void setAppId(string v) { }
+        public void setAppUrl(string v) { }
     }
 }

@@ -21,12 +21,11 @@ namespace Jvm.android.content.pm
         public const int GET_SIGNATURES = 64;
 
         public PackageInfo getPackageInfo(string packageName, int flags) =>
-            new() { packageName = packageName, signatures = (flags & GET_SIGNATURES) != 0 ? new[] { new Signature() } : null };
+            new() { signatures = (flags & GET_SIGNATURES) != 0 ? new[] { new Signature() } : null };
     }
 
     internal class PackageInfo
     {
-        public string packageName;
         public Signature[] signatures;
     }
 

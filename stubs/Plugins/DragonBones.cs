@@ -25,7 +25,6 @@ namespace DragonBones
     public class EventObject
     {
         public const string FRAME_EVENT = "frameEvent";
-        public string type;
         public string name;
     }
 
@@ -94,7 +93,7 @@ namespace DragonBones
         internal void Dispatch(string type, string name)
         {
             if (_listeners != null && _listeners.TryGetValue(type, out var d) && d != null)
-                d(type, new EventObject { type = type, name = name });
+                d(type, new EventObject { name = name });
         }
 
         void Update() => _animation?.Advance(Time.deltaTime * _animation.timeScale);

@@ -21,11 +21,9 @@ public static class TalkingDataGA
 
 public class TDGAAccount
 {
-    public string accountId;
-
     public static TDGAAccount SetAccount(string accountId)
     {
         Console.WriteLine($"TalkingData: SetAccount {accountId}");
-        return new TDGAAccount { accountId = accountId };
+        return new TDGAAccount();
     }
 }

@@ -1,7 +1,7 @@
 // Stands in for UnityEngine.Canvas, CanvasGroup and RectTransformUtility (overlay canvases: world space is screen pixels).
 namespace UnityEngine
 {
-    public enum RenderMode { ScreenSpaceOverlay, ScreenSpaceCamera, WorldSpace }
+    public enum RenderMode { ScreenSpaceOverlay }
 
     public sealed class Canvas : Behaviour
     {

@@ -36,10 +36,8 @@ namespace UnityEngine.EventSystems
 
     public class PointerEventData : BaseEventData
     {
-        public enum InputButton { Left, Right, Middle }
         public PointerEventData(EventSystem eventSystem) : base(eventSystem) { }
         public Vector2 position, pressPosition, delta;
-        public InputButton button;
         public GameObject pointerPress, pointerDrag;
         public RaycastResult pointerCurrentRaycast;
         public bool eligibleForClick, dragging;
@@ -48,7 +46,6 @@ namespace UnityEngine.EventSystems
     public struct RaycastResult
     {
         public GameObject gameObject;
-        public Vector2 screenPosition;
     }
 
     public interface IEventSystemHandler { }

@@ -81,8 +81,6 @@ namespace UnityEngine.Events
         [NonSerialized] List<UnityAction> calls;
         List<UnityAction> Calls => calls ??= new List<UnityAction>();
         public void AddListener(UnityAction call) => Calls.Add(call);
-        public void RemoveListener(UnityAction call) => Calls.Remove(call);
-        public void RemoveAllListeners() => Calls.Clear();
         public void Invoke()
         {
             InvokePersistent(Array.Empty<object>());
@@ -96,8 +94,6 @@ namespace UnityEngine.Events
         [NonSerialized] List<UnityAction<T0>> calls;
         List<UnityAction<T0>> Calls => calls ??= new List<UnityAction<T0>>();
         public void AddListener(UnityAction<T0> call) => Calls.Add(call);
-        public void RemoveListener(UnityAction<T0> call) => Calls.Remove(call);
-        public void RemoveAllListeners() => Calls.Clear();
         public void Invoke(T0 arg0)
         {
             InvokePersistent(new object[] { arg0 });

@@ -54,21 +54,20 @@ namespace UnityEngine.UI
 
         public virtual void OnPointerClick(PointerEventData eventData)
         {
-            if (eventData.button == PointerEventData.InputButton.Left && IsActive() && IsInteractable()) onClick.Invoke();
+            if (IsActive() && IsInteractable()) onClick.Invoke();
         }
     }
 
     public class Scrollbar : Selectable
     {
-        float m_Size = 0.2f;
-        public float size { get => m_Size; set => m_Size = Math.Clamp(value, 0, 1); }
+        public float size { get; set; }
     }
 
     public class ScrollRect : UIBehaviour, IBeginDragHandler, IDragHandler, IEndDragHandler
     {
         [Serializable] public class ScrollRectEvent : UnityEvent<Vector2> { }
         public RectTransform content, viewport;
-        public bool horizontal = true, vertical = true;
+        public bool horizontal = true;
         public ScrollRectEvent onValueChanged = new ScrollRectEvent();
         [NonSerialized] bool dragging;
         [NonSerialized] Vector2 cursorStart, contentStart, prevPosition;
@@ -124,7 +123,7 @@ namespace UnityEngine.UI
 
         public virtual void OnBeginDrag(PointerEventData eventData)
         {
-            if (eventData.button != PointerEventData.InputButton.Left || !IsActive() || content == null) return;
+            if (!IsActive() || content == null) return;
             dragging = RectTransformUtility.ScreenPointToLocalPointInRectangle(View, eventData.pressPosition, null, out cursorStart);
             contentStart = content.anchoredPosition;
         }
@@ -136,7 +135,7 @@ namespace UnityEngine.UI
             content.anchoredPosition = contentStart;
             for (int axis = 0; axis < 2; axis++)
             {
-                if (!(axis == 0 ? horizontal : vertical)) continue;
+                if (axis == 0 && !horizontal) continue;
                 Bounds(out var view, out var min, out var size);
                 // Clamped: the content keeps covering the view.
                 float lo = A(view.max, axis) - A(min, axis) - A(size, axis), hi = A(view.min, axis) - A(min, axis);
@@ -157,15 +156,12 @@ namespace UnityEngine.UI
     public class CanvasScaler : UIBehaviour
     {
         public enum ScaleMode { ConstantPixelSize, ScaleWithScreenSize }
-        public enum ScreenMatchMode { MatchWidthOrHeight, Expand, Shrink }
         ScaleMode m_UiScaleMode;
         Vector2 m_ReferenceResolution = new Vector2(800, 600);
-        ScreenMatchMode m_ScreenMatchMode;
         float m_MatchWidthOrHeight;
-        public ScaleMode uiScaleMode { get => m_UiScaleMode; set { m_UiScaleMode = value; Handle(); } }
-        public Vector2 referenceResolution { get => m_ReferenceResolution; set { m_ReferenceResolution = value; Handle(); } }
-        public ScreenMatchMode screenMatchMode { get => m_ScreenMatchMode; set { m_ScreenMatchMode = value; Handle(); } }
-        public float matchWidthOrHeight { get => m_MatchWidthOrHeight; set { m_MatchWidthOrHeight = value; Handle(); } }
+        public ScaleMode uiScaleMode { set { m_UiScaleMode = value; Handle(); } }
+        public Vector2 referenceResolution { set { m_ReferenceResolution = value; Handle(); } }
+        public float matchWidthOrHeight { set { m_MatchWidthOrHeight = value; Handle(); } }
 
         protected override void OnEnable() => Handle();
         protected virtual void Update() => Handle();
@@ -179,12 +175,7 @@ namespace UnityEngine.UI
             if (m_UiScaleMode == ScaleMode.ScaleWithScreenSize)
             {
                 float sw = w / m_ReferenceResolution.x, sh = h / m_ReferenceResolution.y;
-                s = m_ScreenMatchMode switch
-                {
-                    ScreenMatchMode.Expand => Math.Min(sw, sh),
-                    ScreenMatchMode.Shrink => Math.Max(sw, sh),
-                    _ => MathF.Pow(2, MathF.Log2(sw) + (MathF.Log2(sh) - MathF.Log2(sw)) * m_MatchWidthOrHeight),
-                };
+                s = MathF.Pow(2, MathF.Log2(sw) + (MathF.Log2(sh) - MathF.Log2(sw)) * m_MatchWidthOrHeight);
             }
             rt.sizeDelta = new Vector2(w / s, h / s);
             rt.localScale = new Vector3(s, s, s);
@@ -213,7 +204,7 @@ namespace UnityEngine.UI
             }
             hits.Sort((a, b) => a.order != b.order ? b.order.CompareTo(a.order)
                 : Compare(b.canvasPath, a.canvasPath) is var k && k != 0 ? k : Compare(b.path, a.path));
-            foreach (var h in hits) results.Add(new RaycastResult { gameObject = h.g.gameObject, screenPosition = point });
+            foreach (var h in hits) results.Add(new RaycastResult { gameObject = h.g.gameObject });
         }
 
         static void Collect(Transform t, bool isRoot, Vector2 point, Action<Graphic> hit)

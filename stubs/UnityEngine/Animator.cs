@@ -4,14 +4,12 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public enum WrapMode { Default = 0, Once = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
+    public enum WrapMode { Once = 1, Loop = 2 }
 
     public sealed class AnimationEvent
     {
-        public string functionName, stringParameter;
-        public float time, floatParameter;
-        public int intParameter;
-        public Object objectReferenceParameter;
+        public string functionName;
+        public float time;
     }
 
     public sealed class AnimationClip : Object
@@ -37,7 +35,6 @@ namespace UnityEngine
         AnimationClip Current => state ??= runtimeAnimatorController?.animationClips.FirstOrDefault();
 
         public void Play(string stateName) => Play(stateName, -1, float.NegativeInfinity);
-        public void Play(string stateName, int layer) => Play(stateName, layer, float.NegativeInfinity);
         public void Play(string stateName, int layer, float normalizedTime)
         {
             var c = runtimeAnimatorController?.animationClips.FirstOrDefault(x => x.name == stateName);
@@ -76,8 +73,7 @@ namespace UnityEngine
                 foreach (var e in c.events.ToArray())
                 {
                     if (!(incl ? e.time >= t0 : e.time > t0) || e.time > end) continue;
-                    if (!Lifecycle.Send(gameObject, e.functionName, t => t == typeof(string) ? e.stringParameter : t == typeof(int) ? e.intParameter
-                            : t == typeof(float) ? e.floatParameter : t == typeof(AnimationEvent) ? e : e.objectReferenceParameter))
+                    if (!Lifecycle.Send(gameObject, e.functionName, _ => null))
                         Debug.LogError($"AnimationEvent '{e.functionName}' on animation '{c.name}' has no receiver!");
                     if (v != version || !isActiveAndEnabled || destroyed) return;
                 }

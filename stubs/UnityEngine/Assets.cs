@@ -13,47 +13,26 @@ namespace UnityEngine
     public sealed class AudioSource : Behaviour
     {
         public AudioClip clip;
-        public float volume = 1;
-        public bool mute, loop;
-        [NonSerialized] float playedAt;
-        [NonSerialized] bool playing;
-
-        public bool isPlaying => playing && clip != null && (loop || Time.realtimeSinceStartup - playedAt < clip.length);
+        public bool mute;
 
         // A muted source plays silently, so only audible sounds are printed.
         static void Out(AudioClip c, bool muted) { if (!muted) Console.Out.WriteLine("Audio: " + c.name); }
 
-        public void Play()
-        {
-            if (clip == null) return;
-            playing = true;
-            playedAt = Time.realtimeSinceStartup;
-            Out(clip, mute);
-        }
-        public void PlayOneShot(AudioClip clip) => PlayOneShot(clip, 1);
+        public void Play() { if (clip != null) Out(clip, mute); }
         public void PlayOneShot(AudioClip clip, float volumeScale) { if (clip != null) Out(clip, mute); }
-        public void Stop() => playing = false;
-        public void Pause() => playing = false;
+        public void Stop() { }
+        public void Pause() { }
     }
 
-    public class Texture : Object
+    public sealed class Texture2D : Object
     {
-        public virtual int width { get; set; }
-        public virtual int height { get; set; }
-    }
-
-    public sealed class Texture2D : Texture
-    {
-        public Texture2D(int width, int height) { this.width = width; this.height = height; }
+        public Texture2D(int width, int height) { }
     }
 
     public sealed class Sprite : Object
     {
-        public Texture2D texture { get; private set; }
         public Rect rect { get; private set; }
-        public Vector2 pivot { get; private set; }
-        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) =>
-            new() { texture = texture, rect = rect, pivot = new Vector2(pivot.x * rect.width, pivot.y * rect.height) };
+        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) => new() { rect = rect };
     }
 
     public sealed class Shader : Object
@@ -63,21 +42,18 @@ namespace UnityEngine
 
     public class Material : Object
     {
-        public Shader shader;
-        public Color color = Color.white;
-        public Material(Shader shader) => this.shader = shader;
+        public Material(Shader shader) { }
     }
 
     public sealed class Font : Object
     {
-        public Font() { }
         public Font(string name) => this.name = name;
     }
 
     public sealed class TrailRenderer : Component
     {
         public Color startColor = Color.white, endColor = Color.white;
-        public float widthMultiplier = 1, time = 5;
+        public float widthMultiplier = 1;
         public void Clear() { }
     }
 

@@ -22,10 +22,8 @@ namespace UnityEngine
 
         public static void Step(float dt)
         {
-            Time.unscaledDeltaTime = dt;
             Time.deltaTime = dt * Time.timeScale;
             Time.time += Time.deltaTime;
-            Time.unscaledTime += dt;
             Time.frameCount++;
             for (bool again = true; again;)
             {
@@ -62,10 +60,7 @@ namespace UnityEngine
     public static class Time
     {
         public static float deltaTime { get; internal set; }
-        public static float unscaledDeltaTime { get; internal set; }
         public static float time { get; internal set; }
-        public static float unscaledTime { get; internal set; }
-        public static float realtimeSinceStartup => unscaledTime;
         public static float timeScale { get; set; } = 1;
         public static int frameCount { get; internal set; }
     }

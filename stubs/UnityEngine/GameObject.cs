@@ -6,8 +6,6 @@ using System.Reflection;
 
 namespace UnityEngine
 {
-    public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
-
     public sealed class GameObject : Object
     {
         [NonSerialized] internal List<Component> components = new();
@@ -57,7 +55,6 @@ namespace UnityEngine
         public T GetComponentInChildren<T>(bool includeInactive = false) => (T)(object)GetComponentInChildren(typeof(T), includeInactive);
         public Component GetComponentInChildren(Type t, bool includeInactive = false) => Collect(t, includeInactive, true).FirstOrDefault();
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) => Collect(typeof(T), includeInactive, false).Cast<T>().ToArray();
-        public Component[] GetComponentsInChildren(Type t, bool includeInactive = false) => Collect(t, includeInactive, false).ToArray();
         public T GetComponentInParent<T>(bool includeInactive = false) => (T)(object)GetComponentInParent(typeof(T), includeInactive);
         public Component GetComponentInParent(Type t, bool includeInactive = false)
         {
@@ -85,12 +82,10 @@ namespace UnityEngine
             }
         }
 
-        public void SendMessage(string methodName) => SendMessage(methodName, null, SendMessageOptions.RequireReceiver);
-        public void SendMessage(string methodName, SendMessageOptions options) => SendMessage(methodName, null, options);
-        public void SendMessage(string methodName, object value) => SendMessage(methodName, value, SendMessageOptions.RequireReceiver);
-        public void SendMessage(string methodName, object value, SendMessageOptions options)
+        public void SendMessage(string methodName) => SendMessage(methodName, null);
+        public void SendMessage(string methodName, object value)
         {
-            if (!Lifecycle.Send(this, methodName, _ => value) && options == SendMessageOptions.RequireReceiver)
+            if (!Lifecycle.Send(this, methodName, _ => value))
                 Debug.LogError($"SendMessage {methodName} has no receiver!");
         }
 
@@ -127,20 +122,9 @@ namespace UnityEngine
         public override string name { get => go != null ? go.name : base.name; set { if (go != null) go.name = value; else base.name = value; } }
 
         public T GetComponent<T>() => go.GetComponent<T>();
-        public Component GetComponent(Type t) => go.GetComponent(t);
-        public T[] GetComponents<T>() => go.GetComponents<T>();
-        public Component[] GetComponents(Type t) => go.GetComponents(t);
         public T GetComponentInChildren<T>(bool includeInactive = false) => go.GetComponentInChildren<T>(includeInactive);
-        public Component GetComponentInChildren(Type t, bool includeInactive = false) => go.GetComponentInChildren(t, includeInactive);
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) => go.GetComponentsInChildren<T>(includeInactive);
-        public Component[] GetComponentsInChildren(Type t, bool includeInactive = false) => go.GetComponentsInChildren(t, includeInactive);
         public T GetComponentInParent<T>(bool includeInactive = false) => go.GetComponentInParent<T>(includeInactive);
-        public Component GetComponentInParent(Type t, bool includeInactive = false) => go.GetComponentInParent(t, includeInactive);
-
-        public void SendMessage(string methodName) => go.SendMessage(methodName);
-        public void SendMessage(string methodName, SendMessageOptions options) => go.SendMessage(methodName, options);
-        public void SendMessage(string methodName, object value) => go.SendMessage(methodName, value);
-        public void SendMessage(string methodName, object value, SendMessageOptions options) => go.SendMessage(methodName, value, options);
     }
 
     public class Behaviour : Component

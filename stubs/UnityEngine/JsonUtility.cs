@@ -16,27 +16,21 @@ namespace UnityEngine
 
     public static class JsonUtility
     {
-        public static string ToJson(object obj) => ToJson(obj, false);
-        public static string ToJson(object obj, bool prettyPrint)
+        public static string ToJson(object obj)
         {
             if (obj == null) return "";
             var ms = new MemoryStream();
-            using (var w = new Utf8JsonWriter(ms, new JsonWriterOptions { Indented = prettyPrint, Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping }))
+            using (var w = new Utf8JsonWriter(ms, new JsonWriterOptions { Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping }))
                 WriteObject(w, obj, 0);
             return System.Text.Encoding.UTF8.GetString(ms.ToArray());
         }
 
-        public static T FromJson<T>(string json) => (T)FromJson(json, typeof(T));
-        public static object FromJson(string json, Type type)
+        public static T FromJson<T>(string json)
         {
-            var o = Object.New(type);
-            FromJsonOverwrite(json, o);
-            return o;
-        }
-        public static void FromJsonOverwrite(string json, object objectToOverwrite)
-        {
+            var o = Object.New(typeof(T));
             using var doc = JsonDocument.Parse(string.IsNullOrEmpty(json) ? "{}" : json);
-            ReadObject(doc.RootElement, objectToOverwrite, 0);
+            ReadObject(doc.RootElement, o, 0);
+            return (T)o;
         }
 
         static bool IsList(Type t) => t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>);

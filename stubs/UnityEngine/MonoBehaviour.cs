@@ -26,7 +26,6 @@ namespace UnityEngine
             return c;
         }
 
-        public void StopCoroutine(Coroutine routine) => routine?.Stop();
         public void StopCoroutine(IEnumerator routine)
         {
             if (running != null) foreach (var c in running.ToArray()) if (c.root == routine) c.Stop();
@@ -111,9 +110,6 @@ namespace UnityEngine
 
     public class ResourceRequest : AsyncOperation
     {
-        internal string path;
-        internal Type type;
         internal ResourceRequest() => EngineLoop.pendingOps.Add(this);
-        public Object asset => Resources.Load(path, type);
     }
 }

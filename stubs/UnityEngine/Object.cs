@@ -69,12 +69,7 @@ namespace UnityEngine
 
         public static void DontDestroyOnLoad(Object target) { }
 
-        public static Object Instantiate(Object original) => Clone(original, null, true);
-        public static Object Instantiate(Object original, Transform parent) => Clone(original, parent, false);
-        public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace) => Clone(original, parent, instantiateInWorldSpace);
         public static T Instantiate<T>(T original) where T : Object => (T)Clone(original, null, true);
-        public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Clone(original, parent, false);
-        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object => (T)Clone(original, parent, worldPositionStays);
 
         static Object Clone(Object original, Transform parent, bool worldStays)
         {

@@ -54,10 +54,8 @@ namespace UnityEngine
         }
 
         public static void SetInt(string key, int value) => Set(S.ints, key, value);
-        public static void SetFloat(string key, float value) => Set(S.floats, key, value);
         public static void SetString(string key, string value) => Set(S.strings, key, value ?? "");
         public static int GetInt(string key, int defaultValue = 0) => S.ints.TryGetValue(key, out var v) ? v : defaultValue;
-        public static float GetFloat(string key, float defaultValue = 0) => S.floats.TryGetValue(key, out var v) ? v : defaultValue;
         public static string GetString(string key, string defaultValue = "") => S.strings.TryGetValue(key, out var v) ? v : defaultValue;
         public static bool HasKey(string key) => S.ints.ContainsKey(key) || S.floats.ContainsKey(key) || S.strings.ContainsKey(key);
         public static void DeleteKey(string key) => dirty |= S.ints.Remove(key) | S.floats.Remove(key) | S.strings.Remove(key);

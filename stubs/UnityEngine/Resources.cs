@@ -15,7 +15,6 @@ namespace UnityEngine
             l.Insert(0, asset);
         }
 
-        public static Object Load(string path) => Load(path, typeof(Object));
         public static T Load<T>(string path) where T : Object => (T)Load(path, typeof(T));
         public static Object Load(string path, Type systemTypeInstance)
         {
@@ -26,8 +25,7 @@ namespace UnityEngine
             return null;
         }
 
-        public static ResourceRequest LoadAsync(string path) => LoadAsync(path, typeof(Object));
-        public static ResourceRequest LoadAsync<T>(string path) where T : Object => LoadAsync(path, typeof(T));
-        public static ResourceRequest LoadAsync(string path, Type type) => new ResourceRequest { path = path, type = type };
+        public static ResourceRequest LoadAsync(string path) => new ResourceRequest();
+        public static ResourceRequest LoadAsync<T>(string path) where T : Object => new ResourceRequest();
     }
 }

@@ -15,7 +15,6 @@ namespace UnityEngine
         [SerializeField] internal Vector3 m_LocalScale = Vector3.one;
 
         public virtual Vector3 localPosition { get => m_LocalPosition; set => m_LocalPosition = value; }
-        public Quaternion localRotation { get => m_LocalRotation; set => m_LocalRotation = value; }
         public Vector3 localScale { get => m_LocalScale; set => m_LocalScale = value; }
         public Vector3 position
         {
@@ -30,24 +29,21 @@ namespace UnityEngine
         public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
         public Vector3 localEulerAngles { get => m_LocalRotation.eulerAngles; set => m_LocalRotation = Quaternion.Euler(value); }
         public Vector3 lossyScale => parentRaw == null ? m_LocalScale : Vector3.Scale(parentRaw.lossyScale, m_LocalScale);
-        public Vector3 forward { get => rotation * Vector3.forward; set => rotation = Quaternion.LookRotation(value); }
+        public Vector3 forward { set => rotation = Quaternion.LookRotation(value); }
 
         public Vector3 TransformPoint(Vector3 p)
         {
             var w = m_LocalRotation * Vector3.Scale(m_LocalScale, p) + localPosition;
             return parentRaw == null ? w : parentRaw.TransformPoint(w);
         }
-        public Vector3 TransformPoint(float x, float y, float z) => TransformPoint(new Vector3(x, y, z));
         public Vector3 InverseTransformPoint(Vector3 p)
         {
             var q = Quaternion.Inverse(m_LocalRotation) * ((parentRaw == null ? p : parentRaw.InverseTransformPoint(p)) - localPosition);
             static float D(float a, float b) => b == 0 ? 0 : a / b;
             return new Vector3(D(q.x, m_LocalScale.x), D(q.y, m_LocalScale.y), D(q.z, m_LocalScale.z));
         }
-        public Vector3 InverseTransformPoint(float x, float y, float z) => InverseTransformPoint(new Vector3(x, y, z));
 
         public Transform parent { get => parentRaw; set => SetParent(value, true); }
-        public Transform root { get { var t = this; while (t.parentRaw != null) t = t.parentRaw; return t; } }
         public int childCount => children.Count;
         public Transform GetChild(int index) => children[index];
         public IEnumerator GetEnumerator() => children.ToArray().GetEnumerator();
@@ -97,7 +93,6 @@ namespace UnityEngine
             s.Remove(this);
             s.Insert(Math.Clamp(index, 0, s.Count), this);
         }
-        public void SetAsFirstSibling() => SetSiblingIndex(0);
         public void SetAsLastSibling() => SetSiblingIndex(int.MaxValue);
         public void DetachChildren() { foreach (var c in children.ToArray()) c.SetParent(null, true); }
 
@@ -121,7 +116,7 @@ namespace UnityEngine
 
         public Vector2 anchorMin { get => m_AnchorMin; set => m_AnchorMin = value; }
         public Vector2 anchorMax { get => m_AnchorMax; set => m_AnchorMax = value; }
-        public Vector2 pivot { get => m_Pivot; set => m_Pivot = value; }
+        public Vector2 pivot { set => m_Pivot = value; }
         public Vector2 anchoredPosition { get => m_AnchoredPosition; set => m_AnchoredPosition = value; }
         public Vector2 sizeDelta { get => m_SizeDelta; set => m_SizeDelta = value; }
         public Vector2 offsetMin
@@ -152,13 +147,6 @@ namespace UnityEngine
         {
             get { var a = AnchorRef + m_AnchoredPosition; return new Vector3(a.x, a.y, m_LocalPosition.z); }
             set { m_AnchoredPosition = (Vector2)value - AnchorRef; m_LocalPosition.z = value.z; }
-        }
-
-        public void GetWorldCorners(Vector3[] corners)
-        {
-            var r = rect;
-            corners[0] = TransformPoint(r.xMin, r.yMin, 0); corners[1] = TransformPoint(r.xMin, r.yMax, 0);
-            corners[2] = TransformPoint(r.xMax, r.yMax, 0); corners[3] = TransformPoint(r.xMax, r.yMin, 0);
         }
     }
 }
