@@ -231,6 +231,7 @@ public class DragMgr :  MonoBehaviour,
             Debug.Log("recycle:" + draggingIndex);
 
             //remove it
+            GameData.AddCoins(GameData.GetPlantRecyclePrice(HeroMgr.heroIDs[draggingIndex]));
             HeroMgr.removeHero(draggingIndex);
 
             // Assigns the list to itself, presumably to trigger the property's setter; left
@@ -247,11 +248,14 @@ public class DragMgr :  MonoBehaviour,
         if (index < 0) { // move outside
             Debug.Log("move outside " + touchCount);
             hero.updateStatus();
+            draggingIndex = -1;
             return;
         }
 
-        if (hero.isPlayingAnimation)
+        if (hero.isPlayingAnimation) {
+            draggingIndex = -1;
             return;
+        }
 
         hero.updateStatus();
 

@@ -53,10 +53,10 @@ public class EnemyMgr : MonoBehaviour
         {
             _time = 0;
             DB_level.Item role = DB_level.getRow($"{Context.persistent.level}_{wave}"); //当前波数的角色配置
-            // Once the row's total has been spawned, nothing more spawns for the rest of this
-            // wave.
+            // Once the row's total has been spawned, the wave's spawning is over.
             if(spawnIndex >= role.zombieCount1+role.zombieCount2)
             {
+                isWaveOver = true;
                 return;
             }
             if (spawnIndex < role.zombieCount1) 

@@ -52,7 +52,6 @@ public class UIHome : MonoBehaviour
         Context.eventCenter.updateRedDotEvent += UpdateQuestTag;
 
         SdkFenvaDex.GetInstance().Init();
-        SdkFenvaDexNew.GetInstance().Init();
         OnSDKInit();
 
         var channel = "";

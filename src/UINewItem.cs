@@ -27,8 +27,8 @@ public class UINewItem : UIBase
     string _from;
 
     /// <summary>
-    /// Data must match the type: int plant level for hero, BigInteger for coin, int for gem; a
-    /// mismatch throws on the unboxing cast.
+    /// Data must match the type: int plant level for hero, BigInteger for coin, int for gem, float
+    /// seconds for angry; a mismatch throws on the unboxing cast.
     /// </summary>
     public void Setup(ItemType type, string name, object data, string from)
     {
@@ -88,8 +88,8 @@ public class UINewItem : UIBase
                 UIHome.inst.PlayClaimGems();
                 break;
             case ItemType.angry:
-                // Grants a fixed 30 units of angry time; superPot and hero grant nothing here.
-                GameData.addAngryTime(_from, 30);
+                // Grants the shown seconds of angry time; superPot and hero grant nothing here.
+                GameData.addAngryTime(_from, (float)_data);
                 break;
             default:
                 break;

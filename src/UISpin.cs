@@ -272,7 +272,7 @@ public class UISpin : UIBase {
 				BigInteger num = (BigInteger)_prizeValues[prize];
 				UIHome.inst.ShowNewItem (UINewItem.ItemType.coin, "x"+GameData.Format(num), num, "spin");
 			} else if (row.type == "speedup") {
-				UIHome.inst.ShowNewItem (UINewItem.ItemType.angry, _prizeValues[prize]+"s", null, "spin");
+				UIHome.inst.ShowNewItem (UINewItem.ItemType.angry, _prizeValues[prize]+"s", _prizeValues[prize], "spin");
 			}
 			_update2 = true;
 		});

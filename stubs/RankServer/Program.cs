@@ -41,6 +41,7 @@ while (true)
         Console.WriteLine($"{ctx.Request.Url.AbsolutePath} {(reply == null ? 404 : 200)}");
         ctx.Response.StatusCode = reply == null ? 404 : 200;
         ctx.Response.ContentType = "application/json";
+        ctx.Response.KeepAlive = false;
         ctx.Response.OutputStream.Write(Encoding.UTF8.GetBytes(reply == null ? "{}" : JsonSerializer.Serialize(reply, json)));
         ctx.Response.Close();
     }

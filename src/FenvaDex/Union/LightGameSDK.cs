@@ -225,10 +225,9 @@ namespace FenvaDex.Union
         /// </summary>
         public static LGScreenRecordResult CheckSupScreenReocrd()
         {
-            // The native call runs, but a new, empty LGScreenRecordResult is returned, with Errno
-            // 0 and a null ErrMsg and RecordFilePath.
-            Instance.CallStatic<AndroidJavaObject>("checkSupScreenReocrd", GetActivity());
-            return new LGScreenRecordResult();
+            var result = new LGScreenRecordResult();
+            result.ParseAndroidObj(Instance.CallStatic<AndroidJavaObject>("checkSupScreenReocrd", GetActivity()));
+            return result;
         }        
         
         /// <summary>
