@@ -70,7 +70,7 @@ public class JobsBoardTests
         Assert.Equal(new[] { null, null, "Lv.2", null, "Lv.5" }, Enumerable.Range(0, 5).Select(i => Plant(g, i)));
         Assert.Equal("0,0,2,0,5,-1,-1,-1,-1,-1,-1,-1", Saved(g));
         Assert.Equal("3", g.Label("lblGems"));
-        Assert.NotEqual("1,000", g.Label("lblCoins"));
+        Assert.Equal("2,548", g.Label("lblCoins")); // 1,000 and the price of plant 2 (the new best 5 less 3): 1,548
         Assert.Null(g.Label("UINewHero(Clone)/lblLevel"));
     }
 
@@ -78,9 +78,10 @@ public class JobsBoardTests
     public void APlantDroppedOnTheTrashIsSoldAndATapOnTheTrashTellsHow()
     {
         var g = Old("3,0,0,0,0,-1", 3);
-        g.Run("wait 0.3", $"drag {Slot}0 Canvas/Game/btnTrash", "tap Canvas/Game/btnTrash", "show", "quit");
+        g.Run("wait 0.3", $"drag {Slot}0 Canvas/Game/btnTrash", "wait 1.6", "tap Canvas/Game/btnTrash", "show", "quit");
         Assert.Null(Plant(g, 0));
         Assert.StartsWith("0,0,0,0,0,-1", Saved(g));
+        Assert.Equal("6,923", g.Label("lblCoins")); // 1,000 and 85% of plant 3's price 6,969
         Assert.Equal("拖动到这里以卖出", g.Label("UIToast/root/lbl"));
     }
 

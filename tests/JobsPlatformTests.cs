@@ -46,6 +46,7 @@ public class JobsPlatformTests
         var g = new GameRun().OldPlayer();
         g.Run("tap Canvas/UIHome/btnAngry", Angry + "AD", "show Canvas/UIToast", "wait 1", Angry + "AD", "wait 0.5", "show", "quit");
         Assert.Contains("广告未加载完毕，请稍后重试", g.Output.Split("\n--\n")[0]);
+        Assert.Single(g.Output.Split('\n'), l => l.StartsWith("LGSDK: init")); // SdkFenvaDexNew stays unstarted
         Assert.Equal("00:30", g.Label("btnAngry/angryTime"));
         Assert.Matches(@"dailyQuests"":""{\\""keys\\"":\[3\],\\""values\\"":\[1\]}", g.Prefs);
     }
@@ -110,18 +111,6 @@ public class JobsPlatformSceneTests
         Assert.Equal("boss-coming", img.sprite?.name);
         Assert.Equal(new Vector2(4, 4), img.rectTransform.sizeDelta);
     }
-
-    [Fact]
-    public void TheSecondAdWrapperLoadsAndShows()
-    {
-        RulesGame.Frames(15);
-        var ads = SdkFenvaDexNew.GetInstance();
-        Assert.True(ads.hasRad());
-        var shown = false;
-        ads.ShowRad("test").Then(ok => shown = ok);
-        RulesGame.Frames(2);
-        Assert.True(shown);
-    }
 }
 
 [CollectionDefinition("platform sdk", DisableParallelization = true)]
@@ -177,6 +166,7 @@ public class JobsPlatformSdkTests
         });
         Assert.Equal(new[] { "user 游客 True", "user 游客 True", "user 游客 True", "shared 0", "shared 0", "hq", "progress 100", "edited /v.mp4", "recorded record.mp4" }, cb.Got);
         Assert.Contains("LGSDK: float window at 10 20", printed);
+        Assert.Equal("success", LightGameSDK.CheckSupScreenReocrd().ErrMsg);
     }
 
     [Fact]

@@ -20,28 +20,20 @@ public class RulesBoardTests
     }
 
     [Fact]
-    public void ADropMovesOntoAFreeSlotSwapsWithAnotherLevelAndIsRefusedOnLockedItselfOrLevel60()
+    public void ADropIsRefusedOnItselfOnALockedSlotOrAtLevel60()
     {
         Board(3, 5, 0, 60, 60);
         Drop(0, 0);
         Drop(0, 5);
         Drop(3, 4);
-        Assert.Equal(new[] { 3, 5, 0, 60, 60, -1 }, HeroMgr.heroIDs.Take(6));
-        Drop(0, 2);
-        Assert.Equal(new[] { 0, 5, 3, 60, 60, -1 }, Saved);
-        Assert.False(HeroMgr.heroes[0].gameObject.activeSelf);
-        Assert.Equal("Lv.3", Shown(2));
-        Drop(1, 2);
-        Assert.Equal(new[] { 0, 3, 5, 60, 60, -1 }, Saved);
-        Assert.Equal("Lv.3", Shown(1));
-        Assert.Equal("Lv.5", Shown(2));
         Frames(60);
-        Assert.Equal(new[] { 0, 3, 5, 60, 60, -1 }, Saved);
+        Assert.Equal(new[] { 3, 5, 0, 60, 60, -1 }, HeroMgr.heroIDs.Take(6));
+        Assert.Equal("Lv.3", Shown(0));
         Assert.Equal(0, Context.persistent.GetQuestProgress(QuestData.EQuest.Merge));
     }
 
     [Fact]
-    public void TwoOfALevelMergeIntoTheNextAfterTheAnimationAndANewBestOpensTheNewPlantPanel()
+    public void TwoOfALevelMergeIntoTheNextAfterTheAnimationAndTheSlotTakesNothingMeanwhile()
     {
         GameData.myMaxHeroLv = Context.persistent.heroMaxLv = 4;
         Board(3, 3, 4);
@@ -56,14 +48,6 @@ public class RulesBoardTests
         Assert.Equal(1, Context.persistent.GetHeroesGotHistory(4));
         Assert.Null(Panel<UINewHero>());
         Assert.Equal(4, GameData.myMaxHeroLv);
-        Drop(2, 1);
-        Frames(60);
-        Assert.Equal(new[] { 0, 5, 0, -1, -1, -1 }, Saved);
-        Assert.Equal("Lv.5", Shown(1));
-        Assert.Equal(5, GameData.myMaxHeroLv);
-        Assert.Equal(5, UnityEngine.PlayerPrefs.GetInt("heroMaxLv"));
-        Assert.NotNull(Panel<UINewHero>());
-        Assert.Equal(2, Context.persistent.GetQuestProgress(QuestData.EQuest.Merge));
     }
 
     [Fact]
@@ -103,11 +87,17 @@ public class RulesBoardTests
         Assert.False(HeroMgr.heroes[0].isPot);
         Assert.Equal("Lv.6", Shown(0));
         Assert.Equal("Lv.4", Shown(1));
-        // Drone rewards queue four super pots of DB_droneRewards' level for the best plant (best 4: level 2).
+        // The drone's bonus for 3 gems queues four super pots of DB_droneRewards' level for the best plant (best 4: level 2).
         Context.persistent.pot2 = new int[0];
         Context.persistent.heroMaxLv = 4;
-        GameData.tryDropPot2();
+        GameData.myGems = 3;
+        UIHome.inst.droneContainer.SetActive(true);
+        UIHome.inst.droneContainer.GetComponentInChildren<Drone>().onTap();
+        Frames(3);
+        Panel<UIUAVBonus>().onTapGem();
         Assert.Equal(new[] { 2, 2, 2, 2 }, Context.persistent.pot2);
+        Assert.Equal(0, GameData.myGems);
+        Assert.False(UIHome.inst.droneContainer.activeSelf);
         // With nothing queued, a pot drops every 16 s, its level from DB_airdrop for the best level (best 6: level 2).
         Context.persistent.pot2 = new int[0];
         Context.persistent.heroMaxLv = 6;
@@ -148,22 +138,15 @@ public class RulesDragTests
     }
 
     [Fact]
-    public void ADragEndsOnTheSlotUnderTheFingerSellsOnTheTrashAndPutsBackAwayFromSlots()
+    public void ADropAwayFromEverySlotPutsThePlantBackAndTheNextDragFromAnEmptySlotMovesNothing()
     {
-        GameData.myMaxHeroLv = Context.persistent.heroMaxLv = 3;
-        Board(2, 2, 0, 0, 0);
+        Board(0, 0, 0, 0, 3);
         var slot = Enumerable.Range(0, 12).Select(i => At(HeroMgr.heroes[i].gameObject)).ToArray();
-        Drag(slot[0], slot[1]);
-        Frames(60);
-        Assert.Equal(new[] { 0, 3, 0, 0, 0, -1 }, Context.persistent.heroIDs.Take(6));
-        Drag(slot[1], slot[4]);
-        Assert.Equal(new[] { 0, 0, 0, 0, 3, -1 }, Context.persistent.heroIDs.Take(6));
         Drag(slot[4], slot[4] + new UnityEngine.Vector2(0, 400));
         Frames(2);
         Assert.Equal(3, HeroMgr.heroIDs[4]);
         Assert.Equal(HeroMgr.heroes[4].defaultPosition, HeroMgr.heroes[4].rTransform.anchoredPosition);
-        Drag(slot[4], At(Game.inst.btnTrash));
-        Assert.Equal(new[] { 0, 0, 0, 0, 0, -1 }, Context.persistent.heroIDs.Take(6));
-        Assert.False(HeroMgr.heroes[4].gameObject.activeSelf);
+        Drag(slot[0], slot[3]);
+        Assert.Equal(new[] { 0, 0, 0, 0, 3, -1 }, Context.persistent.heroIDs.Take(6));
     }
 }

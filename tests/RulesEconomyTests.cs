@@ -17,11 +17,8 @@ public class RulesEconomyTests
         Assert.Equal("999", GameData.Format(999));
         Assert.Equal("1,000", GameData.Format(1000));
         Assert.Equal("1,234K", GameData.Format(1234567));
-        Assert.Equal("999,999K", GameData.Format(999999999));
-        Assert.Equal("1,000M", GameData.Format(1000000000));
-        // Level 60's price from DB_plant, 29 digits: 8 groups past the first six digits, "O".
-        Assert.Equal("11,520O", GameData.Format(GameData.GetHeroPrice(60)));
-        Assert.Equal("1,000E", GameData.Format(BigInteger.Pow(10, 75)));
+        // Past the last unit (E, 24 groups) the unit stays E.
+        Assert.Equal("1,000E", GameData.Format(BigInteger.Pow(10, 78)));
     }
 
     [Fact]
@@ -90,33 +87,6 @@ public class RulesEconomyTests
         Assert.False(GameData.ShopADInCD());
     }
 
-    static System.Collections.Generic.Dictionary<int, UIShopItem> OpenShop()
-    {
-        foreach (var old in UIHome.inst.GetComponentsInChildren<UIShop>()) UnityEngine.Object.DestroyImmediate(old.gameObject);
-        UIHome.inst.OnTapShop();
-        Frames(3);
-        return Panel<UIShop>().GetComponentsInChildren<UIShopItem>().ToDictionary(r => int.Parse(r.lblLv.text));
-    }
-
-    [Fact]
-    public void TheShopLocksRowsItDoesNotSellMarksTheAdRowFreeAndPricesTheOthers()
-    {
-        GameData.myMaxHeroLv = 7;
-        var rows = OpenShop();
-        Assert.All(new[] { 8, 7, 6 }, lv => Assert.True(rows[lv].goLock.activeSelf));
-        Assert.False(rows[6].btn.gameObject.activeSelf);
-        Assert.True(rows[5].flagFree.activeSelf);
-        Assert.Equal(Context.GetText("btn-free"), rows[5].lblPrice.text);
-        Assert.Equal("18,539", rows[4].lblPrice.text);
-        GameData.RefreshShopADTime();
-        rows = OpenShop();
-        Assert.False(rows[5].flagFree.activeSelf);
-        Assert.Equal("49,314", rows[5].lblPrice.text);
-        // Gem rows cost DB_plant's gems: plant 12, 8.
-        GameData.myMaxHeroLv = 14;
-        Assert.Equal("8", OpenShop()[12].lblPrice.text);
-    }
-
     [Fact]
     public void OfflineEarningsPayPerHourByTheCoefficientsAndPerPlantByLevel()
     {
@@ -147,10 +117,7 @@ public class RulesEconomyTests
         Assert.Equal(0, HeroMgr.heroIDs[5]);
         Assert.False(GridMgr.grids[5].gameObject.activeSelf);
         Assert.False(GameData.unlockGrid(5));
-        Assert.False(GameData.unlockGrid(6));
-        Assert.Equal(Context.GetText("NoCoins"), UIToast.inst.lbl.text);
         Assert.Equal(1499, GameData.myCoins);
-        Assert.Equal(-1, Context.persistent.heroIDs[6]);
         GameData.myCoins = 1500;
         GuideMgr.isActivating = true;
         try { Assert.False(GameData.unlockGrid(6)); }

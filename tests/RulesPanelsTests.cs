@@ -123,6 +123,24 @@ public class RulesPanelsTests
     }
 
     [Fact]
+    public void AGemSpinCostsFiveGemsAndItsSpeedUpPrizeGrantsTheSecondsItShows()
+    {
+        var speedup = Enumerable.Range(1, 11).First(id => DB_turntable.getRow(id.ToString()).type == "speedup");
+        Set(typeof(UISpin), "_prizeIDsEarlier", Enumerable.Repeat(speedup, 6).ToList());
+        UIHome.inst.OnTapSpin();
+        Frames(3);
+        GameData.myGems = 5;
+        Panel<UISpin>().OnTapGem();
+        Assert.Equal(0, GameData.myGems);
+        Frames(100, 0.1f);
+        var item = Panel<UINewItem>();
+        Assert.Equal("60s", item.lblName.text);
+        item.OnTapClaim();
+        Assert.Equal(60000, GameData.getAngryTime());
+        GameData._angryTime = 0;
+    }
+
+    [Fact]
     public void TheSpinGivesThreeAdSpinsADayAndANewDayResetsThem()
     {
         var p = Context.persistent;

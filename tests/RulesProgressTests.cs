@@ -47,10 +47,12 @@ public class RulesProgressTests
         Assert.Equal(2, Context.persistent.wave);
         Assert.Equal("2/3", WaveLabel);
 
+        // On an empty board the animals walk past the path's end.
+        Board(0, 0, 0, 0, 0);
         wave = Spawn(1, 2);
         Assert.Equal(8, wave.Count);
-        End(wave, false);
-        Frames(70);
+        Frames(600, 0.1f);
+        Assert.Empty(EnemyMgr.enemies);
         Assert.Equal(1, EnemyMgr.wave);
         Assert.Equal("1/3", WaveLabel);
         Assert.Equal(2, Context.persistent.wave);
@@ -108,6 +110,56 @@ public class RulesProgressTests
     }
 
     [Fact]
+    public void GoingToALevelMidWaveEndsTheWaveWhenItsRowIsAlreadySpawned()
+    {
+        // Three of row 1_1's six animals are out when the test menu goes to wave 3, whose row has one.
+        EnemyMgr.enemies.Clear();
+        Set(typeof(EnemyMgr), "isWaveOver", false);
+        Set(typeof(EnemyMgr), "spawnIndex", 0);
+        Context.persistent.level = EnemyMgr.wave = 1;
+        EnemyMgr.running = true;
+        for (var i = 0; i < 3; i++) EnemyMgr.update(10);
+        UIHome.inst.txtGmLevel.text = "1 3";
+        UIHome.inst.OnGMGotoLevel();
+        EnemyMgr.update(10);
+        EnemyMgr.running = false;
+        End(EnemyMgr.enemies.ToList(), true);
+        Frames(3);
+        Assert.NotNull(Panel<UIBossWin>());
+        Frames(60, 0.1f);
+        Context.persistent.level = 1;
+        UIHome.inst.UpdateLevel(1);
+    }
+
+    [Fact]
+    public void ABulletsSkillSlowsDoublesTheDamageOrFreezes()
+    {
+        var wave = Spawn(1, 1);
+        Frames(2);
+        var hp = wave[0].HP;
+        foreach (var (skill, e) in new[] { (1, wave[0]), (2, wave[1]), (3, wave[2]) })
+        {
+            // A shot fired where the animal stands, as HeroBase.shootOnce fires one.
+            var b = DirectBullet.getOne().GetComponent<DirectBullet>();
+            b.transform.SetParent(Game.inst.bulletLayer.transform);
+            b.rTransform.anchoredPosition = e.rTransform.anchoredPosition;
+            b.setTarget(e);
+            b.power = 10;
+            b.hasSkill = true;
+            b.skillID = skill;
+        }
+        Frames(1);
+        Assert.Equal(0.5f, (float)Get(typeof(Enemy), "_slowDownScale", wave[0]));
+        Assert.Equal(hp - 20, wave[1].HP);
+        Assert.Equal(0f, (float)Get(typeof(Enemy), "_slowDownScale", wave[2]));
+        Assert.Equal(hp - 10, wave[2].HP);
+        Frames(70);
+        Assert.Equal(1f, (float)Get(typeof(Enemy), "_slowDownScale", wave[0]));
+        End(wave, true);
+        Frames(70);
+    }
+
+    [Fact]
     public void AQuestIsClaimableAtItsTargetPaysOnceAndThenStopsCounting()
     {
         var p = Context.persistent;
@@ -132,6 +184,8 @@ public class RulesProgressTests
         rows[QuestData.EQuest.Merge].OnTapClaim();
         Frames(3);
         Assert.Equal("x50", Panel<UINewItem>().lblName.text);
+        Panel<UINewItem>().OnTapClaim();
+        Assert.Equal(1050, GameData.myCoins);
         Assert.Equal(-1, p.GetQuestProgress(QuestData.EQuest.Merge));
         p.AddQuestProgress(QuestData.EQuest.Merge);
         Assert.Equal(-1, p.GetQuestProgress(QuestData.EQuest.Merge));
