@@ -169,15 +169,9 @@ static class Program
         }
     }
 
-    // Saves as Unity does when the app is left: pause and quit messages to the behaviours that have them, then PlayerPrefs.
+    // Saves PlayerPrefs, as Unity does when the app is left, and ends.
     static void Quit()
     {
-        foreach (var m in new[] { "OnApplicationPause", "OnApplicationQuit" })
-            foreach (var b in _roots.Where(r => r).SelectMany(r => r.GetComponentsInChildren<MonoBehaviour>()))
-            {
-                var mi = b.GetType().GetMethod(m, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-                if (mi != null) Safe(() => { mi.Invoke(b, mi.GetParameters().Length == 1 ? new object[] { true } : null); return true; });
-            }
         PlayerPrefs.Save();
         Console.Out.Flush();
         Environment.Exit(0);

@@ -23,7 +23,7 @@ static class Scene
         cross.AddComponent<CrossFunction>();
 
         var cv = Root("Canvas", true);
-        cv.AddComponent<Canvas>().renderMode = RenderMode.ScreenSpaceOverlay;
+        cv.AddComponent<Canvas>();
         var scaler = cv.AddComponent<CanvasScaler>();
         scaler.uiScaleMode = CanvasScaler.ScaleMode.ScaleWithScreenSize;
         scaler.referenceResolution = new Vector2(640, 1136);

@@ -1,6 +1,5 @@
-// Stands in for Simple Android Notifications (Assets.SimpleAndroidNotifications): keeps and prints the pending local notifications.
+// Stands in for Simple Android Notifications (Assets.SimpleAndroidNotifications): prints the local notifications it is asked to send and cancel.
 using System;
-using System.Collections.Generic;
 using UnityEngine;
 
 namespace Assets.SimpleAndroidNotifications
@@ -9,17 +8,13 @@ namespace Assets.SimpleAndroidNotifications
 
     public static class NotificationManager
     {
-        public static readonly List<(DateTime due, string title, string message)> Pending = new List<(DateTime, string, string)>();
-
         public static void Send(TimeSpan delay, string title, string message, Color smallIconColor, NotificationIcon smallIcon = NotificationIcon.Bell)
         {
-            Pending.Add((DateTime.Now + delay, title, message));
             Console.WriteLine($"Notification: in {delay.TotalSeconds} s: {title} / {message}");
         }
 
         public static void CancelAll()
         {
-            Pending.Clear();
             Console.WriteLine("Notification: cancel all");
         }
     }

@@ -12,11 +12,8 @@ public static class TalkingDataGA
 
     public static void OnEnd() => Console.WriteLine("TalkingData: OnEnd");
 
-    public static string GetDeviceId()
-    {
-        var id = Environment.GetEnvironmentVariable("GAME_DEVICE_ID");
-        return string.IsNullOrEmpty(id) ? "device-0001" : id;
-    }
+    // The phone's one device id (GAME_DEVICE_ID), as the analytics SDK reports it.
+    public static string GetDeviceId() => Jvm.com.fenvadex.applog.AppLog.getDid();
 }
 
 public class TDGAAccount

@@ -1,11 +1,8 @@
 // Stands in for UnityEngine.Canvas, CanvasGroup and RectTransformUtility (overlay canvases: world space is screen pixels).
 namespace UnityEngine
 {
-    public enum RenderMode { ScreenSpaceOverlay }
-
     public sealed class Canvas : Behaviour
     {
-        public RenderMode renderMode;
         public int sortingOrder;
         public bool overrideSorting;
 

@@ -32,7 +32,7 @@ namespace UnityEngine
     public static class Screen
     {
         static int[] size;
-        static int[] Size => size ??= (Environment.GetEnvironmentVariable("GAME_SCREEN") ?? "720x1280").Split('x').Select(int.Parse).ToArray();
+        static int[] Size => size ??= new[] { 720, 1280 };
         public static int width => Size[0];
         public static int height => Size[1];
         public static void SetResolution(int width, int height, bool fullscreen) => size = new[] { width, height };

@@ -11,7 +11,7 @@ namespace UnityEngine
         static string dataFolder;
         public static string DataFolder
         {
-            get => dataFolder ??= Environment.GetEnvironmentVariable("GAME_DATA_DIR") is { Length: > 0 } d ? d : Path.GetFullPath("data");
+            get => dataFolder ??= Path.GetFullPath("data");
             set { PlayerPrefs.Flush(); dataFolder = value; PlayerPrefs.Reset(); }
         }
 

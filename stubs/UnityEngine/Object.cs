@@ -69,32 +69,18 @@ namespace UnityEngine
 
         public static void DontDestroyOnLoad(Object target) { }
 
-        public static T Instantiate<T>(T original) where T : Object => (T)Clone(original, null, true);
+        public static T Instantiate<T>(T original) where T : Object => (T)Clone(original);
 
-        static Object Clone(Object original, Transform parent, bool worldStays)
+        static Object Clone(Object original)
         {
             if (Dead(original)) throw new ArgumentException("The Object you want to instantiate is null.");
             var srcGo = original as GameObject ?? (original as Component)?.gameObject;
-            if (srcGo == null)
-            {
-                var copy = (Object)RuntimeHelpers.GetUninitializedObject(original.GetType());
-                var map0 = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance) { [original] = copy };
-                CopyFields(original, copy, map0);
-                copy.id = ++lastId; copy._name = original._name + "(Clone)";
-                return copy;
-            }
             var map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
             var root = CloneTree(srcGo, map);
             foreach (var (src, dst) in map.ToArray()) if (src is Component) CopyFields(src, dst, map);
             root.name = srcGo.name + "(Clone)";
             var st = srcGo.transform; var rt = root.transform;
-            if (parent != null && !worldStays) rt.SetParentRaw(parent);
-            else
-            {
-                var (p, r) = (st.position, st.rotation);
-                if (parent != null) rt.SetParentRaw(parent);
-                rt.rotation = r; rt.position = p;
-            }
+            rt.rotation = st.rotation; rt.position = st.position;
             Lifecycle.RefreshTree(root);
             return map[original];
         }

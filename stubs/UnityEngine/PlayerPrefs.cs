@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Text.Json;
-using System.Text.Json.Serialization;
 
 namespace UnityEngine
 {
@@ -12,11 +11,10 @@ namespace UnityEngine
         sealed class Store
         {
             public Dictionary<string, int> ints { get; set; } = new();
-            public Dictionary<string, float> floats { get; set; } = new();
             public Dictionary<string, string> strings { get; set; } = new();
         }
 
-        static readonly JsonSerializerOptions opts = new() { NumberHandling = JsonNumberHandling.AllowNamedFloatingPointLiterals, Encoder = System.Text.Encodings.Web.JavaScriptEncoder.UnsafeRelaxedJsonEscaping };
+        static readonly JsonSerializerOptions opts = new() { Encoder = System.Text.Encodings.Web.JavaScriptEncoder.UnsafeRelaxedJsonEscaping };
         static Store store;
         static bool dirty, hooked;
         static string FilePath => Path.Combine(EngineLoop.DataFolder, "prefs.json");
@@ -57,8 +55,8 @@ namespace UnityEngine
         public static void SetString(string key, string value) => Set(S.strings, key, value ?? "");
         public static int GetInt(string key, int defaultValue = 0) => S.ints.TryGetValue(key, out var v) ? v : defaultValue;
         public static string GetString(string key, string defaultValue = "") => S.strings.TryGetValue(key, out var v) ? v : defaultValue;
-        public static bool HasKey(string key) => S.ints.ContainsKey(key) || S.floats.ContainsKey(key) || S.strings.ContainsKey(key);
-        public static void DeleteKey(string key) => dirty |= S.ints.Remove(key) | S.floats.Remove(key) | S.strings.Remove(key);
+        public static bool HasKey(string key) => S.ints.ContainsKey(key) || S.strings.ContainsKey(key);
+        public static void DeleteKey(string key) => dirty |= S.ints.Remove(key) | S.strings.Remove(key);
         public static void DeleteAll() { store = new Store(); dirty = true; }
     }
 }
