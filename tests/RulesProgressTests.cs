@@ -9,8 +9,9 @@ public class RulesProgressTests
 {
     public RulesProgressTests() => Fresh();
 
-    // Spawns a wave as EnemyMgr.update does, one animal per spawn interval, and returns them in spawn order.
-    static List<Enemy> Spawn(int level, int wave)
+    // Spawns a wave as EnemyMgr.update does, one animal per spawn interval (`spawns` intervals, enough for the whole
+    // row unless fewer are given), and returns them in spawn order.
+    static List<Enemy> Spawn(int level, int wave, int spawns = 30)
     {
         EnemyMgr.enemies.Clear();
         Set(typeof(EnemyMgr), "isWaveOver", false);
@@ -18,7 +19,7 @@ public class RulesProgressTests
         Context.persistent.level = level;
         EnemyMgr.wave = wave;
         EnemyMgr.running = true;
-        for (var i = 0; i < 30; i++) EnemyMgr.update(10);
+        for (var i = 0; i < spawns; i++) EnemyMgr.update(10);
         EnemyMgr.running = false;
         return EnemyMgr.enemies.ToList();
     }
@@ -113,12 +114,8 @@ public class RulesProgressTests
     public void GoingToALevelMidWaveEndsTheWaveWhenItsRowIsAlreadySpawned()
     {
         // Three of row 1_1's six animals are out when the test menu goes to wave 3, whose row has one.
-        EnemyMgr.enemies.Clear();
-        Set(typeof(EnemyMgr), "isWaveOver", false);
-        Set(typeof(EnemyMgr), "spawnIndex", 0);
-        Context.persistent.level = EnemyMgr.wave = 1;
+        Spawn(1, 1, 3);
         EnemyMgr.running = true;
-        for (var i = 0; i < 3; i++) EnemyMgr.update(10);
         UIHome.inst.txtGmLevel.text = "1 3";
         UIHome.inst.OnGMGotoLevel();
         EnemyMgr.update(10);
