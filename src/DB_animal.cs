@@ -137,7 +137,7 @@ public static class DB_animal
         d.Add("117", new object[] { 117, "156732268", 1.1177758f, "163752306", 156, 139, "YeZhu", "pig_wild", });
         d.Add("118", new object[] { 118, "337199614", 1.1401314f, "352302785", 122, 200, "TuZi2", "", });
         d.Add("119", new object[] { 119, "725449247", 1.162934f, "757942119", 109, 171, "Lu", "deer", });
-        d.Add("120", new object[] { 120, "1553912289", 1.2341149f, "1623512021", 203, 122, "Niu", "cow", });
+        d.Add("120", new object[] { 120, "1553912289", 1.1861926f, "1623512021", 203, 122, "Niu", "cow", });
         // hp first passes int.MaxValue in this block here at row 121 (3357550213); row 120's
         // 1553912289 and 1623512021 still fit.
         d.Add("121", new object[] { 121, "3357550213", 1.2099165f, "3507934887", 151, 99, "Mao2", "cat", });

@@ -111,7 +111,7 @@ public static class DB_i18n {
 		user.Add("buy-title", new object[]{"buy-title", "CONGRATULATIONS!", "恭喜获得！", "恭喜獲得！", "恭喜獲得！", @"GRATULIEREN"});
 		user.Add("buy-level", new object[]{"buy-level", "LEVEL", "等级", "等級", "等級", @"Lv."});
 		user.Add("love-this-game", new object[]{"love-this-game", "Love This Game?", "喜欢这个游戏吗？", "喜歡這個遊戲嗎？", "喜歡這個遊戲嗎？", @"Gefällt dir dieses Spiel?"});
-		user.Add("please-rate-us", new object[]{"please-rate-us", "Please rate us 5 stars to", "给个五星好评吧！", "給個五星好評吧！", "給個五星好評吧！", @"Beoordeel ons 5 sterren"});
+		user.Add("please-rate-us", new object[]{"please-rate-us", "Please rate us 5 stars to", "给个五星好评吧！", "給個五星好評吧！", "給個五星好評吧！", @"Bewerten Sie uns mit 5 Sternen"});
 		user.Add("make-more-updates", new object[]{"make-more-updates", "make more updates~", "", "", "", @"weitere Updates machen ~"});
 		user.Add("write-comment-iOS", new object[]{"write-comment-iOS", "Thank you! How about give us a rating on App Store?", "非常感谢！要不要在App Store留下评论呢？", "非常感謝！要不要在App Store留下評論呢？", "非常感謝！要不要在App Store留下評論呢？", @"Vielen Dank! Wie wäre es mit einer Bewertung im App Store?"});
 		user.Add("write-comment-Andorid", new object[]{"write-comment-Andorid", "Thank you! How about give us a rating on Google Play?", "非常感谢！要不要在Google Play留下评论呢？", "非常感謝！要不要在Google Play留下評論呢？", "非常感謝！要不要在Google Play留下評論呢？", @"Vielen Dank! Wie wäre es mit einer Bewertung bei Google Play?"});
@@ -138,7 +138,7 @@ public static class DB_i18n {
 		user.Add("mission-title-achievements", new object[]{"mission-title-achievements", "ACHIEVEMENTS", "成就", "成就", "成就", @"ERFOLGE"});
 		user.Add("newItem-title", new object[]{"newItem-title", "CONGRATULATIONS!", "恭喜获得！", "恭喜獲得！", "恭喜獲得！", @"GRATULIEREN"});
 		user.Add("newVersion-title", new object[]{"newVersion-title", "UPDATE", "更新", "更新", "更新", @"UPDATE"});
-		user.Add("newVersion-some-updates", new object[]{"newVersion-some-updates", "There are some updates.", "游戏更新已准备好！", "遊戲更新已準備好！", "遊戲更新已準備好！", @"Er zijn enkele updates."});
+		user.Add("newVersion-some-updates", new object[]{"newVersion-some-updates", "There are some updates.", "游戏更新已准备好！", "遊戲更新已準備好！", "遊戲更新已準備好！", @"Es gibt einige Updates."});
 		user.Add("newVersion-btn-yes", new object[]{"newVersion-btn-yes", "Yes", "确定", "確定", "確定", @"OK"});
 		user.Add("offline-title", new object[]{"offline-title", "OFFLINE EARNINGS", "离线收益", "離線收益", "離線收益", @"OFFINE EINKOMMEN"});
 		user.Add("offline-you-earned", new object[]{"offline-you-earned", "You Earned", "已赚取收益", "已賺取收益", "已賺取收益", @"Dein Einkommen War"});
@@ -150,12 +150,12 @@ public static class DB_i18n {
 		user.Add("rank-friends", new object[]{"rank-friends", "FRIENDS", "好友", "不需要", "不需要", "不需要"});
 		user.Add("rank-global", new object[]{"rank-global", "GLOBAL", "全球", "不需要", "不需要", "不需要"});
 		user.Add("rank-ntv-title", new object[]{"rank-ntv-title", "RANK", "排行榜", "排行榜", "排行榜", @"Rang"});
-		user.Add("remind-title", new object[]{"remind-title", "REMIND", "注意", "注意", "注意", @"HERINNEREN"});
-		user.Add("remind-description", new object[]{"remind-description", "Sorry, the payment function is currently incompatible with your system. Please enter Merge plants vs. animals via Instant Games to complete purchase on a computer.", "对不起，您的系统不支持付费。", "對不起，您的系統不支持付費。", "對不起，您的系統不支持付費。", @"Sorry, de betalingsfunctie is momenteel niet compatibel met uw systeem."});
+		user.Add("remind-title", new object[]{"remind-title", "REMIND", "注意", "注意", "注意", @"ERINNERUNG"});
+		user.Add("remind-description", new object[]{"remind-description", "Sorry, the payment function is currently incompatible with your system. Please enter Merge plants vs. animals via Instant Games to complete purchase on a computer.", "对不起，您的系统不支持付费。", "對不起，您的系統不支持付費。", "對不起，您的系統不支持付費。", @"Entschuldigung, die Zahlungsfunktion ist derzeit nicht mit Ihrem System kompatibel."});
 		user.Add("remind-btn-ok", new object[]{"remind-btn-ok", "OK", "确定", "確定", "確定", @"OK"});
 		user.Add("rename-title", new object[]{"rename-title", "NICKNAME", "昵称", "暱稱", "暱稱", @"SPITZNAME"});
 		user.Add("rename-enter-a-new", new object[]{"rename-enter-a-new", "Enter A New Name:", "输入新的名字：", "輸入新的名字：", "輸入新的名字：", @"Geben Sie einen neuen Namen:"});
-		user.Add("PLACEHOLDER_LABEL", new object[]{"PLACEHOLDER_LABEL", "Enter text here...", "在这里输入...", "在這裡輸入...", "在這裡輸入...", @"Voeg hier tekst in..."});
+		user.Add("PLACEHOLDER_LABEL", new object[]{"PLACEHOLDER_LABEL", "Enter text here...", "在这里输入...", "在這裡輸入...", "在這裡輸入...", @"Text hier eingeben..."});
 		user.Add("rename-btn-confirm", new object[]{"rename-btn-confirm", "CONFIRM", "确认", "確認", "確認", @"WEITER"});
 		user.Add("shop-title", new object[]{"shop-title", "SHOP", "商店", "商店", "商店", @"LADEN"});
 		user.Add("spin-title", new object[]{"spin-title", "LUCKY SPIN", "幸运转盘", "幸運轉盤", "幸運轉盤", @"GLÜCKSDREHEN"});
@@ -185,11 +185,11 @@ public static class DB_i18n {
 		user.Add("subscribeInvalid-reactivate", new object[]{"subscribeInvalid-reactivate", "Reactivate!", "重新激活", "重新激活", "重新激活", @"Reaktivieren!"});
 		user.Add("subscribeValid-description", new object[]{"subscribeValid-description", "<outline color=black width=2>YOU@_@VE BEEN <br/>GOLD MEMBERSHIP!</outline>", "<outline color=black width=2>你成为了黄金会员！</outline>", "<outline color=black width=2>你成為了黃金會員！</outline>", "<outline color=black width=2>你成為了黃金會員！</outline>", "<outline color=black width=2>SIE SIND GOLD-MITGLIEDSCHAFT <br/>GEWORDEN!</outline>"});
 		user.Add("uavBonus-title", new object[]{"uavBonus-title", "UAV BONUS", "无人机快递", "無人機禮物", "無人機禮物", @"UAV BONUS"});
-		user.Add("NoCoins", new object[]{"NoCoins", "Coins are not enough", "金币不足", "金幣不足", "金幣不足", @"Munten zijn niet genoeg"});
-		user.Add("NoGems", new object[]{"NoGems", "Gems are not enough", "宝石不足", "寶石不足", "寶石不足", @"Edelstenen zijn niet genoeg"});
-		user.Add("ADNotReady", new object[]{"ADNotReady", "AD is not ready", "广告未加载完毕，请稍后重试", "廣告未加載完畢", "廣告未加載完畢", @"AD is niet klaar"});
+		user.Add("NoCoins", new object[]{"NoCoins", "Coins are not enough", "金币不足", "金幣不足", "金幣不足", @"Nicht genug Münzen"});
+		user.Add("NoGems", new object[]{"NoGems", "Gems are not enough", "宝石不足", "寶石不足", "寶石不足", @"Nicht genug Edelsteine"});
+		user.Add("ADNotReady", new object[]{"ADNotReady", "AD is not ready", "广告未加载完毕，请稍后重试", "廣告未加載完畢", "廣告未加載完畢", @"AD ist nicht bereit"});
 		user.Add("NoSpaceForPlant", new object[]{"NoSpaceForPlant", "No more space", "位置不够啦！", "位置不夠啦！", "位置不夠啦！", @"Keine Parkflächen"});
-		user.Add("TrashTip", new object[]{"TrashTip", "Drag here to sell", "拖动到这里以卖出", "拖動到這里以賣出", "拖動到這里以賣出", @"Sleep hier om te verkopen"});
+		user.Add("TrashTip", new object[]{"TrashTip", "Drag here to sell", "拖动到这里以卖出", "拖動到這里以賣出", "拖動到這里以賣出", @"Hierher ziehen, um zu verkaufen"});
 		user.Add("RankLocked", new object[]{"RankLocked", "Unlock leaderboard until plant lv.7", "获得一株7级植物以解锁排行榜功能", "獲得一株7級花以解鎖排行榜功能", "獲得一株7級花以解鎖排行榜功能", @"Schalte die Bestenliste frei, bis die Blume Stufe 7 erreicht ist"});
 		user.Add("InvalidName", new object[]{"InvalidName", "This name is invalid, try another one", "无效名称，请重新输入", "無效的遊戲名，請重新輸入", "無效的遊戲名，請重新輸入", @"Dieser Name ist ungültig, versuchen Sie es mit einem anderen"});
 		// $1 is a plain text token, not a format item. The caller must replace it itself, for
@@ -220,9 +220,9 @@ public static class DB_i18n {
 		// Some rows leave the zh_TW, zh_HK and de_DE columns empty, so for these keys only en_US
 		// and zh_CN carry text.
 		user.Add("flag-cheap", new object[]{"flag-cheap", "CHEAP!", "超值！", "", "", ""});
-		user.Add("preparing-zombies", new object[]{"preparing-zombies", "Preparing animals", "正在准备动物", "正在準備動物", "正在準備動物", @"Zombies voorbereiden"});
+		user.Add("preparing-zombies", new object[]{"preparing-zombies", "Preparing animals", "正在准备动物", "正在準備動物", "正在準備動物", @"Zombies vorbereiten"});
 		user.Add("crit", new object[]{"crit", "CRIT", "暴击", "暴擊", "暴擊", @"CRIT"});
-		user.Add("IAPConnectionFailed", new object[]{"IAPConnectionFailed", "Network Is Not Well, Please Try Later", "网络连接失败，请稍后再试", "網絡連接失敗，請稍後再試", "網絡連接失敗，請稍後再試", @"Netwerk is niet goed, probeer later opnieuw"});
+		user.Add("IAPConnectionFailed", new object[]{"IAPConnectionFailed", "Network Is Not Well, Please Try Later", "网络连接失败，请稍后再试", "網絡連接失敗，請稍後再試", "網絡連接失敗，請稍後再試", @"Netzwerk ist nicht gut, versuchen Sie es später erneut"});
 		user.Add("guide-1", new object[]{"guide-1", "Click to buy a plant", "点击这里买一株植物", "點擊這裡買一朵花", "點擊這裡買一朵花", @"Klicken Sie, um eine Blume zu kaufen"});
 		user.Add("guide-2", new object[]{"guide-2", "Click one more time", "再点一次", "再點一次", "再點一次", @"Klicken Sie noch einmal"});
 		user.Add("guide-3", new object[]{"guide-3", "Drag to merge a new plant", "拖动到这里合成新的植物", "拖動到這里合成一朵新花", "拖動到這里合成一朵新花", @"Ziehen, um eine neue Blume zu verschmelzen"});

@@ -51,9 +51,11 @@ public class DirectBullet : Bullet {
 		var delta = pos1 - pos0;
 
 		// Flips the sprite vertically when flying right, since the angle below is offset by 180
-		// degrees.
+		// degrees, and back when flying left.
 		if (delta.x > 0)
 			this.rTransform.localScale = new Vector2(1, -1);
+		else
+			this.rTransform.localScale = new Vector2(1, 1);
 
 		float angle = Mathf.Atan2(delta.y, delta.x) * Mathf.Rad2Deg - 180;
 

@@ -7,6 +7,7 @@ using DG.Tweening;
 public class Drone : MonoBehaviour {
     AudioClip audioDroneClip;
     AudioClip audioInClip;
+    bool leaving;
 
     Animator animator;
 
@@ -14,9 +15,11 @@ public class Drone : MonoBehaviour {
         animator.Play("drone");
         animator.enabled = true;
 
-        // The looping engine sound starts only after the entry sound ends.
+        // The looping engine sound starts only after the entry sound ends, unless the drone was
+        // closed or bought before that.
+        leaving = false;
         audioInClip = AudioPlayer.PlaySound("plane-in", 1, () => {
-            audioDroneClip = AudioPlayer.PlayDrone("plane");
+            if (!leaving) audioDroneClip = AudioPlayer.PlayDrone("plane");
         });
 
         // In the tap-drone tutorial step the animation is stopped and the carrier slides in from x
@@ -78,6 +81,7 @@ public class Drone : MonoBehaviour {
 
         UIHome.inst.droneContainer.SetActive(false);
 
+        leaving = true;
         AudioPlayer.StopDrone(audioDroneClip);
         AudioPlayer.PlaySound("plane-out");
     }
@@ -87,6 +91,7 @@ public class Drone : MonoBehaviour {
     /// is seen.
     /// </summary>
     public void onClose() {
+        leaving = true;
         AudioPlayer.StopDrone(audioDroneClip);
         AudioPlayer.PlaySound("plane-out");
 

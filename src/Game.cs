@@ -23,8 +23,8 @@ public class Game : MonoBehaviour
     /// </summary>
     public static bool defendSuccess = true;
     /// <summary>
-    /// Canvas-space waypoints in the enemyPath child order. The static list is only ever appended
-    /// to.
+    /// Canvas-space waypoints in the enemyPath child order. The static list is refilled on each
+    /// scene load.
     /// </summary>
     public static List<Vector2> enemyPathList = new List<Vector2>() ;
     /// <summary>
@@ -88,6 +88,7 @@ public class Game : MonoBehaviour
 
     private void initHeroSlots()
     {
+        heroSlotsList.Clear();
         foreach (RectTransform pos in heroSlots.transform)
         {
             heroSlotsList.Add(pos.anchoredPosition);
@@ -95,6 +96,7 @@ public class Game : MonoBehaviour
     }
     private void initPath()
     {
+        enemyPathList.Clear();
         foreach (RectTransform pos in enemyPath.transform)
         {
             enemyPathList.Add(pos.anchoredPosition);

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Numerics;
 using System.Text;
@@ -38,7 +39,7 @@ public static class GameData
         myGems = Context.persistent.gems;
         myMaxHeroLv = Context.persistent.heroMaxLv;
 
-        _shopADTime = DateTime.Parse(PlayerPrefs.GetString("shopADTime", "1/1/1970"));
+        _shopADTime = DateTime.Parse(PlayerPrefs.GetString("shopADTime", "1/1/1970"), CultureInfo.InvariantCulture);
         _shopADInCD = ShopADInCD();
 
         Debug.Log($"lang:{Application.systemLanguage}");
@@ -292,7 +293,7 @@ public static class GameData
         {
             if (id > 0)
             {
-                var cur = total * 10000 / (int) (Mathf.Pow(2.1f, Mathf.Max(0, heroID - id)) * 10000);
+                var cur = total * 10000 / (BigInteger) (Mathf.Pow(2.1f, Mathf.Max(0, heroID - id)) * 10000);
 
                 ret += cur;
             }
@@ -343,7 +344,7 @@ public static class GameData
     {
         _shopADTime = DateTime.Now;
         _shopADInCD = true;
-        PlayerPrefs.SetString("shopADTime", _shopADTime.ToString());
+        PlayerPrefs.SetString("shopADTime", _shopADTime.ToString(CultureInfo.InvariantCulture));
         Context.eventCenter.shopADCDBeginEvent.Invoke();
     }
 
@@ -357,11 +358,11 @@ public static class GameData
 
         if (id == 1)
         {
-            return basePrice * Mathf.FloorToInt(Mathf.Pow(1.07f, buyTimes)*10000) / 10000;   
+            return basePrice * (BigInteger) (Mathf.Pow(1.07f, buyTimes)*10000) / 10000;   
         }
         else
         {
-            return basePrice * Mathf.FloorToInt(Mathf.Pow(1.175f, buyTimes) * 10000) / 10000;
+            return basePrice * (BigInteger) (Mathf.Pow(1.175f, buyTimes) * 10000) / 10000;
         }
     }
 

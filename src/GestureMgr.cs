@@ -1,8 +1,8 @@
 /*
  * Animates finger hints with DOTween on the "finger" and "circle" children of UIHome.gestureNode.
  * tapGuide pulses at a world object, and moveGuide drags from one canvas position to another. Both
- * loop forever, keep their sequence in the one static field and set isActivating. stopAll kills
- * that sequence and hides both images.
+ * loop forever, keep their sequence in the one static field, killing the one it held, and set
+ * isActivating. stopAll kills that sequence and hides both images.
  */
 using DG.Tweening;
 using UnityEngine;
@@ -30,6 +30,7 @@ public class GestureMgr : MonoBehaviour
         gestureNode.SetActive(true);
         var finger = UIHome.inst.gestureNode.transform.Find("finger") as RectTransform;
         var circle = UIHome.inst.gestureNode.transform.Find("circle") as RectTransform;
+        sequence.Kill(false);
         sequence = DOTween.Sequence();
         sequence
             .AppendCallback(() =>
@@ -84,6 +85,7 @@ public class GestureMgr : MonoBehaviour
         gestureNode.SetActive(true);
         var finger = UIHome.inst.gestureNode.transform.Find("finger") as RectTransform;
         var circle = UIHome.inst.gestureNode.transform.Find("circle") as RectTransform;
+        sequence.Kill(false);
         sequence = DOTween.Sequence();
         sequence.AppendCallback(() =>
             {

@@ -44,8 +44,9 @@ public class GlobalMask : MonoBehaviour
 
             if (sameIndex > 0)
             {
-                var index1 = HeroMgr.heroIDs.IndexOf(sameIndex, 0);
-                var index2 = HeroMgr.heroIDs.IndexOf( sameIndex, index1 + 1);
+                var slots = Enumerable.Range(0, HeroMgr.heroIDs.Count).Where(i => HeroMgr.heroIDs[i] == sameIndex && !HeroMgr.heroes[i].isPot).ToList();
+                var index1 = slots[0];
+                var index2 = slots[1];
                 GestureMgr.moveGuide(Game.heroSlotsList[index1], Game.heroSlotsList[index2]);
                 UtilComponent.SetTimeout(20, onTouchStart);
             }

@@ -67,8 +67,8 @@ public class HeroBase : MonoBehaviour {
         armature = container.GetComponentInChildren<UnityArmatureComponent>();
         if (armature) {
             armature.animation.Play("DaiJi", 0);
-            // Repeated calls add another listener to the same armature, which can fire shootOnce
-            // more than once per frame event.
+            // Removing first keeps one listener however often this runs for the same armature.
+            armature.RemoveEventListener("frameEvent", onEnterFrame);
             armature.AddEventListener("frameEvent", onEnterFrame);
         }
 
@@ -79,7 +79,7 @@ public class HeroBase : MonoBehaviour {
             // The skill field is "id|percent"; e.g. "3|25" gives skill 3 with a 25 in 100 chance
             // per shot.
             skillID = int.Parse(cfg.skill.Split('|')[0]); //技能ID
-            skillProbability = float.Parse(cfg.skill.Split('|')[1]); //技能概率
+            skillProbability = float.Parse(cfg.skill.Split('|')[1], System.Globalization.CultureInfo.InvariantCulture); //技能概率
 
             textLevel.text = "Lv." + level;
             // shootPos holds x,y pairs, one pair per attack animation; e.g. "10,20,30,40" gives
@@ -164,7 +164,7 @@ public class HeroBase : MonoBehaviour {
 
     bool hasSkill() {
         // Rolls 0 to 99; a probability of 25 passes on 25 of the 100 values.
-        return new System.Random().Next(0, 100) < skillProbability;
+        return Random.Range(0, 100) < skillProbability;
     }
 
     void outBulletType(out GameObject bullet, out Bullet bulletCom) {

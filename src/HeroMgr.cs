@@ -255,7 +255,7 @@ public class HeroMgr : MonoBehaviour
                 .AppendInterval(0.08f)
             .AppendCallback(() =>
             {
-                DOTween.To(() => 1f, v =>
+                DOTween.To(() => 1.1f, v =>
                 {
                     containerTransform.SetScale(v * 0.9f);
                 }, 1f, 0.13f);

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Numerics;
 using UnityEngine;
 using System.Linq;
@@ -170,10 +171,10 @@ public class PlayerPersistent : MonoBehaviour
             {
                 _spinADResetTimeInit = true;
                 // If parsing fails, TryParse leaves the field at DateTime.MinValue. The text is
-                // written and read with the current culture, so changing the device locale can
-                // change how a saved value parses.
+                // written and read with the invariant culture, so a change of the device locale
+                // does not change how a saved value parses.
                 DateTime.TryParse(PlayerPrefs.GetString("spinADResetTime", "1/1/1970"),
-                    out _spinADResetTime);
+                    CultureInfo.InvariantCulture, DateTimeStyles.None, out _spinADResetTime);
             }
 
             return _spinADResetTime;
@@ -181,7 +182,7 @@ public class PlayerPersistent : MonoBehaviour
         set
         {
             _spinADResetTime = value;
-            PlayerPrefs.SetString("spinADResetTime", _spinADResetTime.ToString());
+            PlayerPrefs.SetString("spinADResetTime", _spinADResetTime.ToString(CultureInfo.InvariantCulture));
         }
     }
     private int[] _heroIDs;
@@ -351,7 +352,7 @@ public class PlayerPersistent : MonoBehaviour
                 if (PlayerPrefs.HasKey("lastPlayTime"))
                 {
                     DateTime.TryParse(PlayerPrefs.GetString("lastPlayTime", "1/1/1970"),
-                        out _lastPlayTime);
+                        CultureInfo.InvariantCulture, DateTimeStyles.None, out _lastPlayTime);
                 }
                 else
                 {
@@ -366,7 +367,7 @@ public class PlayerPersistent : MonoBehaviour
         set
         {
             _lastPlayTime = value;
-            PlayerPrefs.SetString("lastPlayTime", _lastPlayTime.ToString());
+            PlayerPrefs.SetString("lastPlayTime", _lastPlayTime.ToString(CultureInfo.InvariantCulture));
         }
     }
     
@@ -380,7 +381,7 @@ public class PlayerPersistent : MonoBehaviour
             {
                 _lastGiftPlantTimeInit = true;
                 DateTime.TryParse(PlayerPrefs.GetString("lastGiftPlantTime", "1/1/1970"),
-                    out _lastGiftPlantTime);
+                    CultureInfo.InvariantCulture, DateTimeStyles.None, out _lastGiftPlantTime);
             }
 
             return _lastGiftPlantTime;
@@ -388,7 +389,7 @@ public class PlayerPersistent : MonoBehaviour
         set
         {
             _lastGiftPlantTime = value;
-            PlayerPrefs.SetString("lastGiftPlantTime", _lastGiftPlantTime.ToString());
+            PlayerPrefs.SetString("lastGiftPlantTime", _lastGiftPlantTime.ToString(CultureInfo.InvariantCulture));
         }
     }
     
@@ -489,11 +490,11 @@ public class PlayerPersistent : MonoBehaviour
         get
         {
             // Year 1 means not loaded. DateTime.Parse throws on unparsable text, unlike the
-            // TryParse used by the other dates.
+            // TryParse used by the other dates; like them, the text is in the invariant culture.
             if (_ratingsRejectDate.Year == 1)
             {
                 _ratingsRejectDate =
-                    DateTime.Parse(PlayerPrefs.GetString("ratingsRejectDate", "1/1/1970"));
+                    DateTime.Parse(PlayerPrefs.GetString("ratingsRejectDate", "1/1/1970"), CultureInfo.InvariantCulture);
             }
 
             return _ratingsRejectDate;
@@ -501,7 +502,7 @@ public class PlayerPersistent : MonoBehaviour
         set
         {
             _ratingsRejectDate = value;
-            PlayerPrefs.SetString("ratingsRejectDate", value.ToString());
+            PlayerPrefs.SetString("ratingsRejectDate", value.ToString(CultureInfo.InvariantCulture));
         }
     }
 

@@ -172,8 +172,8 @@ public class UIShopItem : ItemViewRenderer
             case GameData.PurchaseType.coin:
                 var price = GameData.GetHeroPrice(_cfg.level);
                 lblPrice.text = GameData.Format(price);
-                // Affordable only with strictly more coins than the price.
-                var available = price < GameData.myCoins;
+                // Affordable with at least as many coins as the price.
+                var available = price <= GameData.myCoins;
                 btn.interactable = available;
                 btnMask.gameObject.SetActive(!available);
                 break;

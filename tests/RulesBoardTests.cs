@@ -114,6 +114,25 @@ public class RulesBoardTests
 }
 
 [Collection("game state")]
+public class RulesHintTests
+{
+    public RulesHintTests() => Fresh();
+
+    [Fact]
+    public void AHintStartedOverARunningOneReplacesItSoStoppingEndsEveryHint()
+    {
+        var finger = UIHome.inst.gestureNode.transform.Find("finger").GetComponent<UnityEngine.CanvasGroup>();
+        // The drone step's delayed tap hint lands after a quick tap has already started the next step's hint.
+        GestureMgr.tapGuide(UIHome.inst.droneContainer);
+        GestureMgr.tapGuide(UIHome.inst.btnBuy.gameObject);
+        Frames(10);
+        GestureMgr.stopAll();
+        Frames(180);
+        Assert.Equal(0, finger.alpha);
+    }
+}
+
+[Collection("game state")]
 public class RulesDragTests
 {
     public RulesDragTests() => Fresh();

@@ -42,6 +42,9 @@ public class RulesEconomyTests
         GameData.myMaxHeroLv = 5;
         UIHome.inst.UpdateSuggestHeroAndPrice();
         Assert.Equal("1,818", UIHome.inst.lblPrice.text);
+        // Past 76 buys the price factor (1.175^80 = 400,892.5) times 10,000 no longer fits an int.
+        Context.persistent.heroBuyTimes = new System.Collections.Generic.Dictionary<int, int> { [2] = 80 };
+        Assert.Equal(620581578, GameData.GetHeroPrice(2));
     }
 
     [Fact]
@@ -78,6 +81,11 @@ public class RulesEconomyTests
         Assert.False(GameData.ShopADInCD());
         GameData.RefreshShopADTime();
         Assert.True(GameData.ShopADInCD());
+        // The phone's language changes before the next start.
+        System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+        try { GameData.Init(); }
+        finally { System.Globalization.CultureInfo.CurrentCulture = System.Globalization.CultureInfo.InvariantCulture; }
+        Assert.True(GameData.ShopADInCD());
         Assert.False(UIHome.inst.tagShop.activeSelf);
         PlayerPrefs.SetString("shopADTime", DateTime.Now.AddSeconds(-290).ToString());
         GameData.Init();
@@ -101,6 +109,10 @@ public class RulesEconomyTests
         GameData.myMaxHeroLv = 7;
         Context.persistent.heroIDs = new[] { 7, 5, 0, -1 };
         Assert.Equal(48000 + 10884, GameData.GetOfflineEarnings(60));
+        // Best level 20: the best plant earns 874,557,000 an hour, a plant 19 levels below 1 / 2.1^19 of that.
+        GameData.myMaxHeroLv = 20;
+        Context.persistent.heroIDs = new[] { 20, 1 };
+        Assert.Equal(874557000 + 660, GameData.GetOfflineEarnings(60));
     }
 
     [Fact]

@@ -157,6 +157,24 @@ public class RulesProgressTests
     }
 
     [Fact]
+    public void APlantShootsOnceOnEachAttackFrameHoweverOftenItsViewIsRefreshed()
+    {
+        Board(5);
+        var plant = HeroMgr.heroes[0];
+        // As DragMgr refreshes the plant on each drop away from the slots.
+        plant.updateStatus();
+        plant.updateStatus();
+        var wave = Spawn(1, 1, 1);
+        Set(typeof(HeroBase), "_attackTarget", wave[0], plant);
+        int Shots() => Game.inst.bulletLayer.GetComponentsInChildren<Bullet>().Length;
+        var before = Shots();
+        Call(typeof(DragonBones.UnityArmatureComponent), "Dispatch", plant.armature, DragonBones.EventObject.FRAME_EVENT, "A");
+        Assert.Equal(before + 1, Shots());
+        End(wave, true);
+        Frames(70);
+    }
+
+    [Fact]
     public void AQuestIsClaimableAtItsTargetPaysOnceAndThenStopsCounting()
     {
         var p = Context.persistent;
