@@ -1,5 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.Networking;
 using System.Text;
@@ -10,16 +12,14 @@ using System;
 public static class HttpServer
 {
     /// <summary>
-    /// Arrays must be string[]; any other array type becomes null in encodeArray and throws on
-    /// Length.
+    /// Values and array elements of any type are sent as their invariant-culture text.
     /// </summary>
     private static string encodeValue(string key, object value)
     {
         if (value is Array) {
-            return encodeArray(key, value as string[]);
+            return encodeArray(key, ((Array) value).Cast<object>().Select(v => Convert.ToString(v, CultureInfo.InvariantCulture)).ToArray());
         } else {
-            // Non-string values cast to null rather than being converted.
-            return WWW.EscapeURL(key) + "=" + WWW.EscapeURL(value as string);
+            return WWW.EscapeURL(key) + "=" + WWW.EscapeURL(Convert.ToString(value, CultureInfo.InvariantCulture));
         }
     }
 
@@ -56,7 +56,7 @@ public static class HttpServer
     /// </summary>
     static IEnumerator Post(string url, Dictionary<string, object> data, Action<int, string> callback)
     {
-        UnityWebRequest req = new UnityWebRequest(url, "POST");
+        using UnityWebRequest req = new UnityWebRequest(url, "POST");
         var datastr = ToString(data);
         Debug.Log("post:" + datastr);
         byte[] bytes = Encoding.UTF8.GetBytes(datastr);

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using LitJson;
 using RSG;
@@ -34,7 +35,7 @@ static class RankData
         public static RankItemData Parse(ServerEntry entry)
         {
             return new RankItemData(entry.uid, entry.name, entry.rank, entry.level,
-                float.Parse(entry.percent), entry.stage, entry.wave);
+                float.Parse(entry.percent, CultureInfo.InvariantCulture), entry.stage, entry.wave);
         }
     }
 
@@ -259,7 +260,7 @@ static class RankData
                     GameData.myMaxHeroLv,
                     Context.persistent.level,
                     Context.persistent.wave,
-                    GetHeroLvProgress().ToString(".00"),
+                    GetHeroLvProgress().ToString(".00", CultureInfo.InvariantCulture),
                     Context.persistent.coins.ToString(),
                     Context.persistent.gems
                 )

@@ -217,6 +217,8 @@ public class SdkFenvaDexNew : ILGRewardVideoAdCallback
 	public void OnAdClose ()
 	{
 		Utils.Log ("rewardVideoAd close");
+		// A close with no reward verified before it resolves the pending promise with false.
+		OnAdClosed (false);
 	}
 
 	public void OnVideoComplete ()
@@ -237,8 +239,8 @@ public class SdkFenvaDexNew : ILGRewardVideoAdCallback
 	{
 		Utils.Log ("OnRewardVerify");
 
-		// Any verify callback resolves the pending promise with true.
-		OnAdClosed (true);
+		// The verify callback resolves the pending promise with its verify flag.
+		OnAdClosed (rewardVerify);
 	}
 
 	public void OnViewRenderSucc ()

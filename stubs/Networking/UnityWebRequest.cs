@@ -8,7 +8,7 @@ using System.Web;
 
 namespace UnityEngine.Networking
 {
-    public class UnityWebRequest
+    public class UnityWebRequest : IDisposable
     {
         static readonly HttpClient client = new HttpClient();
         readonly Dictionary<string, string> headers = new Dictionary<string, string>();
@@ -58,6 +58,9 @@ namespace UnityEngine.Networking
             }
             catch (Exception e) { isNetworkError = true; error = e.Message; }
         }
+
+        // Unity frees the request's native buffers here; this stand-in holds none.
+        public void Dispose() { }
     }
 
     public class UnityWebRequestAsyncOperation : AsyncOperation { }

@@ -176,6 +176,7 @@ namespace FenvaDex.Union
 
         public void Dispose()
         {
+            javaObject?.Dispose();
         }
 
         /// <summary>

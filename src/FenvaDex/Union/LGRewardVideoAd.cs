@@ -112,10 +112,11 @@ namespace FenvaDex.Union
         }
 
         /// <summary>
-        /// Holds no cleanup; the wrapped AndroidJavaObject is not disposed here.
+        /// Disposes the wrapped AndroidJavaObject, releasing its native reference.
         /// </summary>
         public void Dispose()
         {
+            rewardVideoAdObj?.Dispose();
         }
 
         /// <summary>
