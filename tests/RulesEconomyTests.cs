@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Numerics;
 using UnityEngine;
@@ -43,7 +45,7 @@ public class RulesEconomyTests
         UIHome.inst.UpdateSuggestHeroAndPrice();
         Assert.Equal("1,818", UIHome.inst.lblPrice.text);
         // Past 76 buys the price factor (1.175^80 = 400,892.5) times 10,000 no longer fits an int.
-        Context.persistent.heroBuyTimes = new System.Collections.Generic.Dictionary<int, int> { [2] = 80 };
+        Context.persistent.heroBuyTimes = new Dictionary<int, int> { [2] = 80 };
         Assert.Equal(620581578, GameData.GetHeroPrice(2));
     }
 
@@ -82,9 +84,10 @@ public class RulesEconomyTests
         GameData.RefreshShopADTime();
         Assert.True(GameData.ShopADInCD());
         // The phone's language changes before the next start.
-        System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+        var culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
         try { GameData.Init(); }
-        finally { System.Globalization.CultureInfo.CurrentCulture = System.Globalization.CultureInfo.InvariantCulture; }
+        finally { CultureInfo.CurrentCulture = culture; }
         Assert.True(GameData.ShopADInCD());
         Assert.False(UIHome.inst.tagShop.activeSelf);
         PlayerPrefs.SetString("shopADTime", DateTime.Now.AddSeconds(-290).ToString());
