@@ -222,6 +222,7 @@ public class DragMgr :  MonoBehaviour,
 
         if (Context.__isInvalidHeroDragOperation) {
             hero.updateStatus();
+            draggingIndex = -1;
             return;
         }
 

@@ -14,11 +14,11 @@ public class JobsBoardTests
 
     static string Drag(int from, int to) => $"drag {Slot}{from} {Slot}{to}";
 
-    // The level label shown on a slot in the last `show` (null: no plant there).
-    static string Plant(GameRun g, int slot)
+    // The level label shown on a slot in the last `show`, or in the one showFromEnd shows back (null: no plant there).
+    static string Plant(GameRun g, int slot, int showFromEnd = 1)
     {
         var at = $"/textLevel ({new[] { -170, 0, 170 }[slot % 3]}, {new[] { 140, 30, -80, -190 }[slot / 3]}) ";
-        var line = g.Output.Split("\n--\n").Reverse().Skip(1).First().Split('\n').FirstOrDefault(l => l.Contains(at));
+        var line = g.Output.Split("\n--\n").Reverse().Skip(showFromEnd).First().Split('\n').FirstOrDefault(l => l.Contains(at));
         return line?.Substring(line.IndexOf(at) + at.Length).TrimEnd('\r');
     }
 
@@ -41,9 +41,12 @@ public class JobsBoardTests
     public void TheTutorialLeadsThroughBuyMergeClaimMoveAndBuyThenStartsTheEnemies()
     {
         var g = new GameRun();
-        g.Run("tap Canvas/UIHome/bottom/btnShop", Buy, "wait 0.3", Buy, "wait 0.3", Drag(1, 0), "wait 2.3",
+        // A merge drop on slot 0 but outside the lit circle is dropped, and a drag begun outside the circle then moves nothing.
+        g.Run("tap Canvas/UIHome/bottom/btnShop", Buy, "wait 0.3", Buy, "wait 0.3", "dragat 0 229 -245 229", "dragat 170 229 -170 229", "wait 0.3", "show",
+            Drag(1, 0), "wait 2.3",
             "tap Canvas/UIHome/UINewHero(Clone)/btnClaim", "wait 0.3", Drag(0, 3), "wait 0.3", Buy, "wait 0.3", Buy, "wait 0.5", "show", "quit");
         Assert.DoesNotContain("UIShop", g.Output);
+        Assert.Equal(new[] { "Lv.1", "Lv.1" }, Enumerable.Range(0, 2).Select(i => Plant(g, i, 2)));
         Assert.Equal(new[] { "Lv.1", "Lv.1", null, "Lv.2" }, Enumerable.Range(0, 4).Select(i => Plant(g, i)));
         Assert.Equal("赚更多的钱来获得解锁新的植物", g.Label("UIToast/root/lbl"));
         Assert.DoesNotContain("Canvas/Guide/", g.Output.Split("\n--\n")[^2]);
