@@ -273,22 +273,22 @@ public class DragMgr :  MonoBehaviour,
     /// </summary>
     private int decideWhichPlant(Vector2 localPos) {
 
-        float maxDis = 999999f;
+        float minDis = 999999f;
         int minIndex = 0;
 				
         for (int i = 0; i < heroPos.Count; i++) {
             var pos = heroPos[i];
             float dis = (localPos - pos).magnitude;
 
-            if (dis < maxDis) {
-                maxDis = dis;
+            if (dis < minDis) {
+                minDis = dis;
                 minIndex = i;
             }
 
 
         }
 
-        if (maxDis > 80) {
+        if (minDis > 80) {
             return -1;
         }
 
