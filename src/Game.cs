@@ -75,14 +75,14 @@ public class Game : MonoBehaviour
         for (int i = 0; i < 12; i++) //添加的位置
         {
             var position = (Vector3)heroSlotsList[i];
-            var zombie = Instantiate(pbHeroBase);
-            var zombieCom = zombie.GetComponent<HeroBase>();
-            zombie.transform.SetParent(battleLayer.transform);
-            zombie.transform.SetScale(1);
-            zombie.GetRectTransform().anchoredPosition = position;
-            zombieCom.defaultPosition = position;
-            zombieCom.index = i;
-            zombieCom.container.transform.SetScale(0.9f);
+            var heroBaseNode = Instantiate(pbHeroBase);
+            var heroBase = heroBaseNode.GetComponent<HeroBase>();
+            heroBaseNode.transform.SetParent(battleLayer.transform);
+            heroBaseNode.transform.SetScale(1);
+            heroBaseNode.GetRectTransform().anchoredPosition = position;
+            heroBase.defaultPosition = position;
+            heroBase.index = i;
+            heroBase.container.transform.SetScale(0.9f);
         }
     }
 
