@@ -74,7 +74,7 @@ public class Game : MonoBehaviour
     {
         for (int i = 0; i < 12; i++) //添加的位置
         {
-            var position = (Vector3)heroSlotsList[i];
+            var position = heroSlotsList[i];
             var heroBaseNode = Instantiate(pbHeroBase);
             var heroBase = heroBaseNode.GetComponent<HeroBase>();
             heroBaseNode.transform.SetParent(battleLayer.transform);
