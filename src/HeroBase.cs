@@ -118,7 +118,7 @@ public class HeroBase : MonoBehaviour {
         Bullet com;
         outBulletType(out bulletNode, out com);
 
-        setTexture(ref bulletNode);
+        setTexture(bulletNode);
         com = setTrailColor(com);
         com.setTarget(_attackTarget);
         com.power = BigInteger.Parse(_cfg.power);
@@ -138,7 +138,7 @@ public class HeroBase : MonoBehaviour {
         com.setup();
     }
 
-    void setTexture(ref GameObject node) {
+    void setTexture(GameObject node) {
         Image texture = node.GetComponentInChildren<Image>();
         UtilComponent.LoadResource<Sprite>(
             "bullets/" + cfg.prefab + "_ZiDan",
