@@ -237,10 +237,10 @@ public class HeroBase : MonoBehaviour {
             var list = EnemyMgr.enemies;
             // Takes the first enemy in list order that is within range, not the nearest one.
             for (int i = 0; i < list.Count; i++) {
-                var _target = list[i];
-                var v2 = _target.GetRectTransform().anchoredPosition;
+                var enemy = list[i];
+                var v2 = enemy.GetRectTransform().anchoredPosition;
                 if ((v2 - v1).magnitude < attackRange) {
-                    target = _target;
+                    target = enemy;
                     break;
                 }
             }
