@@ -107,7 +107,7 @@ public class HeroBase : MonoBehaviour {
         // The target can die between the animation start and the frame event, so the shot is
         // dropped then.
         if (!_attackTarget || _attackTarget.dead) return;
-        DB_plant.Item _cfg = DB_plant.getRow(level.ToString());
+        DB_plant.Item plantCfg = DB_plant.getRow(level.ToString());
         var index = actionPool.getCurIndex();
         // The muzzle offset is read for the animation just played, then the pool moves to the next
         // one.
@@ -121,7 +121,7 @@ public class HeroBase : MonoBehaviour {
         setTexture(bulletNode);
         com = setTrailColor(com);
         com.setTarget(_attackTarget);
-        com.power = BigInteger.Parse(_cfg.power);
+        com.power = BigInteger.Parse(plantCfg.power);
         com.skillID = skillID; 
         com.transform.SetAsLastSibling();
         com.hasSkill = hasSkill();
@@ -168,8 +168,8 @@ public class HeroBase : MonoBehaviour {
     }
 
     void outBulletType(out GameObject bullet, out Bullet bulletCom) {
-        DB_plant.Item _cfg = DB_plant.getRow(level.ToString());
-        switch (_cfg.prefab) {
+        DB_plant.Item plantCfg = DB_plant.getRow(level.ToString());
+        switch (plantCfg.prefab) {
             case "HuangGua":
                 bullet = DirectBullet.getOne();
                 bulletCom = bullet.GetComponent<DirectBullet>();
