@@ -329,10 +329,10 @@ public class DragMgr :  MonoBehaviour,
         List<RaycastResult> results = new List<RaycastResult>();
         EventSystem.current.RaycastAll(data, results);
 
-        var mask = base.transform.parent.Find("gridLayer");
+        var gridLayer = base.transform.parent.Find("gridLayer");
 
         for (var i = 0; i < results.Count; i++) {
-            if (results[i].gameObject.transform.parent != mask)
+            if (results[i].gameObject.transform.parent != gridLayer)
                 continue;
 
             ExecuteEvents.Execute(results[i].gameObject, data, func);
