@@ -235,8 +235,7 @@ public class DragMgr :  MonoBehaviour,
             GameData.AddCoins(GameData.GetPlantRecyclePrice(HeroMgr.heroIDs[draggingIndex]));
             HeroMgr.removeHero(draggingIndex);
 
-            // Assigns the list to itself, presumably to trigger the property's setter; left
-            // unchanged.
+            // Assigns the array to itself so the property's setter saves it.
             Context.persistent.heroIDs = Context.persistent.heroIDs;
 
             draggingIndex = -1;
