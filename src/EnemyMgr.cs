@@ -216,16 +216,16 @@ public class EnemyMgr : MonoBehaviour
             print("defend: "+(Game.defendSuccess?"success":"failed"));
             if (Game.defendSuccess)
             {
-                // temp keeps the wave that just finished, so the boss check still works after the
-                // increment.
-                int temp = wave;
+                // finishedWave keeps the wave that just finished, so the boss check still works
+                // after the increment.
+                int finishedWave = wave;
                 ++wave;
 
                 AudioPlayer.PlaySound(Utils.RandomInList("success2"));
                 Context.persistent.AddQuestProgress(QuestData.EQuest.Win);
                 // Clearing the boss wave opens the boss-win panel with the last enemy's reward,
                 // and that panel calls goToNextWave. Normal waves advance after one second.
-                if (temp == levelInfo.waveCount)
+                if (finishedWave == levelInfo.waveCount)
                 {
                     UIHome.inst.ShowUIBossWin(enemy.killedMoney, goToNextWave);
                     UIHome.inst.onBossLevelEnd();
@@ -241,10 +241,10 @@ public class EnemyMgr : MonoBehaviour
             else
             {
                 // A loss always sends the player back to wave 1 of the same level.
-                int temp = wave;
+                int finishedWave = wave;
                 wave = 1;
                 AudioPlayer.PlaySound("fail");
-                if (temp == levelInfo.waveCount)
+                if (finishedWave == levelInfo.waveCount)
                 {
                     // A lost boss wave pays in proportion to the damage dealt. For example, a
                     // reward of 100 with 150 of 200 HP removed gives 75.
