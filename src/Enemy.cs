@@ -220,8 +220,8 @@ public class Enemy : MonoBehaviour {
             _defaultMtl = matComs[0].material;
         }
 
-        foreach (var m_ in matComs) {
-            m_.material = m;
+        foreach (var matCom in matComs) {
+            matCom.material = m;
         }
     }
 
