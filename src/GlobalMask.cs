@@ -29,7 +29,7 @@ public class GlobalMask : MonoBehaviour
             // from slot 1 to slot 3.
             var heroInfo = HeroMgr.heroIDs.Where((v, i) => !HeroMgr.heroes[i].isPot).GroupBy(v => v).OrderByDescending(group => group.Key);
             
-            int sameIndex = -1;
+            int sameId = -1;
             foreach (var group in heroInfo)
             {
                 var heroId = group.Key;
@@ -37,14 +37,14 @@ public class GlobalMask : MonoBehaviour
                 // Ids of 0 or below never count as a match.
                 if(heroId > 0 && heroCount >= 2)
                 {
-                    sameIndex = heroId;
+                    sameId = heroId;
                     break;
                 }
             }
 
-            if (sameIndex > 0)
+            if (sameId > 0)
             {
-                var slots = Enumerable.Range(0, HeroMgr.heroIDs.Count).Where(i => HeroMgr.heroIDs[i] == sameIndex && !HeroMgr.heroes[i].isPot).ToList();
+                var slots = Enumerable.Range(0, HeroMgr.heroIDs.Count).Where(i => HeroMgr.heroIDs[i] == sameId && !HeroMgr.heroes[i].isPot).ToList();
                 var index1 = slots[0];
                 var index2 = slots[1];
                 GestureMgr.moveGuide(Game.heroSlotsList[index1], Game.heroSlotsList[index2]);
