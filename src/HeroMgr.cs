@@ -295,11 +295,11 @@ public class HeroMgr : MonoBehaviour
         // When no slot is free, nothing drops and no queued level is taken.
         if (GameData.findVacantPlace() < 0)
             return;
-        var pob = Game.inst.pbPot1;
+        var potPb = Game.inst.pbPot1;
         int level = 1;
         if (Context.persistent.pot3.Length != 0)
         {
-            pob = Game.inst.pbPot3;
+            potPb = Game.inst.pbPot3;
             level = Context.persistent.pot3[0];
             var list = Context.persistent.pot3.ToList();
             list.RemoveAt(0);
@@ -307,7 +307,7 @@ public class HeroMgr : MonoBehaviour
         }
         else if (Context.persistent.pot2.Length != 0)
         {
-            pob = Game.inst.pbPot2;
+            potPb = Game.inst.pbPot2;
             level = Context.persistent.pot2[0];
             var list = Context.persistent.pot2.ToList();
             list.RemoveAt(0);
@@ -334,7 +334,7 @@ public class HeroMgr : MonoBehaviour
 
         HeroBase place = HeroMgr.heroes[index];
 
-        var node = GameObject.Instantiate(pob);
+        var node = GameObject.Instantiate(potPb);
         var pot = node.GetComponent<Pot>();
         pot.index = index;
         pot.level = level;
