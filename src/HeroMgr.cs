@@ -359,9 +359,9 @@ public class HeroMgr : MonoBehaviour
         // with an empty slot.
         heroIDs[index] = 0;
 
-        GameObject fromHeroNode = hero.container.GetComponentInChildren<DragonBones.UnityArmatureComponent>().transform.parent.gameObject;
+        GameObject heroNode = hero.container.GetComponentInChildren<DragonBones.UnityArmatureComponent>().transform.parent.gameObject;
         hero.armature.RemoveEventListener(DragonBones.EventObject.FRAME_EVENT, hero.onEnterFrame);
-        fromHeroNode.RemoveFromParent(true);
+        heroNode.RemoveFromParent(true);
         hero.gameObject.SetActive(false);
 
         hero.updateStatus();
