@@ -23,7 +23,6 @@ public class GestureMgr : MonoBehaviour
     public static void tapGuide(GameObject targetNode)
     {
         isActivating = true;
-        const float t = 1f;
         var gestureNode = UIHome.inst.gestureNode;
         var pos = Guide.WordToCanvasPos(targetNode.transform.position);
         var offset = new Vector2(0, -15);
