@@ -153,7 +153,7 @@ public class HeroMgr : MonoBehaviour
             return;
         }
         // Level 60 is the cap. At that level, two equal plants are not merged.
-        if (heroIDs[toIndex] >= 60)
+        if (heroIDs[toIndex] >= Constant.maxPlantLevel)
         {
             print("max level");
             heroes[fromIndex].resetPosition();
