@@ -100,7 +100,7 @@ public class Enemy : MonoBehaviour {
 
         // The hp text may carry a decimal part; only the whole part is parsed.
         this.HP = this.maxHP = BigInteger.Parse(cfg.hp.Split('.')[0]);
-        speed = cfg.spd * 0.8624f;
+        speed = cfg.spd * Constant.speedScale;
         height = cfg.height;
 
         // Reward ranges from 80% to 119% of the configured money, since Next excludes its upper
