@@ -5,7 +5,7 @@ using BigInteger = System.Numerics.BigInteger;
 /// Shared state for shots: damage, an optional skill effect and the enemy being chased.
 /// </summary>
 public abstract class Bullet : MonoBehaviour {
-	protected float speed = 500f;
+	protected float speed = Constant.bulletSpeed;
 
 	public BigInteger power = 10;
 
