@@ -82,7 +82,7 @@ public class Game : MonoBehaviour
             heroBaseNode.GetRectTransform().anchoredPosition = position;
             heroBase.defaultPosition = position;
             heroBase.index = i;
-            heroBase.container.transform.SetScale(0.9f);
+            heroBase.container.transform.SetScale(Constant.heroScale);
         }
     }
 

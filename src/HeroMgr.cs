@@ -32,7 +32,7 @@ public class HeroMgr : MonoBehaviour
         {
             var heroPb = GameObject.Instantiate(pb);
             var container = heroes[index].container;
-            container.transform.SetScale(0.9f);
+            container.transform.SetScale(Constant.heroScale);
             // Detaching drops whatever node the container held, so the slot never shows two
             // plants.
             container.transform.DetachChildren();
@@ -233,7 +233,7 @@ public class HeroMgr : MonoBehaviour
             {
                 DOTween.To(() => 1f, v =>
                 {
-                    containerTransform.SetScale(v * 0.9f);
+                    containerTransform.SetScale(v * Constant.heroScale);
                 }, 1.4f, 0.21f);
             })
                               .AppendInterval(0.21f)
@@ -241,7 +241,7 @@ public class HeroMgr : MonoBehaviour
             {
                 DOTween.To(() => 1.4f, v =>
                 {
-                    containerTransform.SetScale(v * 0.9f);
+                    containerTransform.SetScale(v * Constant.heroScale);
                 }, 0.9f, 0.25f);
             })
                               .AppendInterval(0.25f)
@@ -249,7 +249,7 @@ public class HeroMgr : MonoBehaviour
             {
                 DOTween.To(() => 0.9f, v =>
                 {
-                    containerTransform.SetScale(v * 0.9f);
+                    containerTransform.SetScale(v * Constant.heroScale);
                 }, 1.1f, 0.08f);
             })
                 .AppendInterval(0.08f)
@@ -257,7 +257,7 @@ public class HeroMgr : MonoBehaviour
             {
                 DOTween.To(() => 1.1f, v =>
                 {
-                    containerTransform.SetScale(v * 0.9f);
+                    containerTransform.SetScale(v * Constant.heroScale);
                 }, 1f, 0.13f);
             })
             .AppendInterval(0.13f)
