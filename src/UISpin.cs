@@ -169,8 +169,8 @@ public class UISpin : UIBase {
 			case "plant": {
 					int level = _GetItemAttr(DB_spinLevel.getRow(GameData.myMaxHeroLv.ToString()), item.rarity);
 					_prizeValues[i] = level;
-					DB_plant.Item row2 = DB_plant.getRow(level.ToString());
-					UtilComponent.LoadResource<Sprite>("head/"+row2.head, (Sprite frame)=>{
+					DB_plant.Item plantRow = DB_plant.getRow(level.ToString());
+					UtilComponent.LoadResource<Sprite>("head/"+plantRow.head, (Sprite frame)=>{
 						prize.sprite = frame;
 						prize.SetNativeSize();
 					});
@@ -223,7 +223,7 @@ public class UISpin : UIBase {
 
 		// Dial pointer
 		_dialDegree = 30;
-		_update1 = true;
+		_wheelTurning = true;
 
 		// Spin wheel
 		int prize = _prizeTargetIndex;
@@ -248,7 +248,7 @@ public class UISpin : UIBase {
 			trWheel.SetRotationZ(_wheelAngle);
 		}, -1440-angle, 5).SetEase(Ease.OutCubic));
 		seq2.AppendCallback(()=>{
-			_update1 = false;
+			_wheelTurning = false;
 		});
 		seq2.AppendCallback(()=>{
 			Transform prizeT = trPrizes.GetChild(prize);
@@ -274,11 +274,11 @@ public class UISpin : UIBase {
 			} else if (row.type == "speedup") {
 				UIHome.inst.ShowNewItem (UINewItem.ItemType.angry, _prizeValues[prize]+"s", _prizeValues[prize], "spin");
 			}
-			_update2 = true;
+			_lampsFlashing = true;
 		});
 		seq2.AppendInterval(1.5f);
 		seq2.AppendCallback(()=>{
-			_update2 = false;
+			_lampsFlashing = false;
 			TurnOffLamps();
 			StartCoroutine(LightUpLampsGradually());
 		});
@@ -300,7 +300,7 @@ public class UISpin : UIBase {
 	float _dialDegree;
 
 	void Update () {
-		if (_update1) {
+		if (_wheelTurning) {
 			bool update = false;
 			// A while loop, so a fast frame that crosses several borders still catches the
 			// threshold up; only one tick is played per frame.
@@ -319,9 +319,9 @@ public class UISpin : UIBase {
 				SpinLamps();
 			}
 		}
-		if (_update2) {
-			if ((_update2Dt += Time.deltaTime) > 0.08) {
-				_update2Dt = 0;
+		if (_lampsFlashing) {
+			if ((_flashLampDt += Time.deltaTime) > 0.08) {
+				_flashLampDt = 0;
 				FlashLamps(_flashLampFlag = _flashLampFlag == 0 ? 1 : 0);
 			}
 		}
@@ -394,9 +394,9 @@ public class UISpin : UIBase {
 	int _lampIndex;
 	float _wheelAngle;
 
-	bool _update1;
-	bool _update2;
-	float _update2Dt;
+	bool _wheelTurning;
+	bool _lampsFlashing;
+	float _flashLampDt;
 	int _flashLampFlag;
 
 	public override void OnTapBtnClose () {
