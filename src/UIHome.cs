@@ -247,7 +247,7 @@ public class UIHome : MonoBehaviour
         // The next-level label repeats the current level when no row "level+1_1" exists, i.e. at
         // the final level.
         lblLevelNxt.text = (DB_level.getRow((level + 1) + "_1") != null ? (level + 1) : level).ToString();
-        lblWave.text = (wave + "/" + row.waveCount).ToString();
+        lblWave.text = wave + "/" + row.waveCount;
     }
 
     [SerializeField]

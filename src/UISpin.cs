@@ -179,7 +179,7 @@ public class UISpin : UIBase {
 				break;
 			case "gem":
 				// The reward is stored as an int for the gem case; the label shows the raw value.
-				_prizeValues[i] = (int)(float)item.rewards;
+				_prizeValues[i] = (int)item.rewards;
 				prize.sprite = sprGem;
 				label.text = "x" + item.rewards;
 				prize.SetNativeSize();
