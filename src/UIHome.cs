@@ -125,9 +125,9 @@ public class UIHome : MonoBehaviour
         Native.UpdateLocalAlarms();
         // Alarms are scheduled once at start and again five seconds later, after the first pass
         // has had time to settle.
-        StartCoroutine(UpdateLocalAlarms2());
+        StartCoroutine(UpdateLocalAlarmsLater());
     }
-    IEnumerator UpdateLocalAlarms2()
+    IEnumerator UpdateLocalAlarmsLater()
     {
         yield return new WaitForSeconds(5);
         Native.UpdateLocalAlarms();
