@@ -20,16 +20,16 @@ public class UIAngry : UIBase {
 
     // Update is called once per frame
     void Update () {
-        float temptime = GameData.getAngryTime();
-        if (temptime > 0)
+        float remainTime = GameData.getAngryTime();
+        if (remainTime > 0)
         {
             // The remaining time is in milliseconds; it is rounded up to whole seconds so 0.5 s
             // still shows 00:01.
-            string formatTime = Utils.FormatMS((int)System.Math.Ceiling(temptime/1000));
+            string formatTime = Utils.FormatMS((int)System.Math.Ceiling(remainTime/1000));
             angryTime.text = formatTime;
             // The bar width scales to the remaining share of the maximum time, with a fixed height
             // of 45.
-            UnityExtensions.GetRectTransform(progressBar).sizeDelta = new Vector2(BarLength * (temptime/Constant.maxAngryTime),45);
+            UnityExtensions.GetRectTransform(progressBar).sizeDelta = new Vector2(BarLength * (remainTime/Constant.maxAngryTime),45);
         }
         else
         {
