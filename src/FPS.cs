@@ -21,8 +21,7 @@ public class FPS : MonoBehaviour
 		// window, not an average.
 		if (time > 1f)
         {
-			int fps = frames;
-			text.text = "FPS:" + fps;
+			text.text = "FPS:" + frames;
 			frames = 0;
 			time = 0;
 		}

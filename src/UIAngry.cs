@@ -25,8 +25,7 @@ public class UIAngry : UIBase {
         {
             // The remaining time is in milliseconds; it is rounded up to whole seconds so 0.5 s
             // still shows 00:01.
-            string formatTime = Utils.FormatMS((int)System.Math.Ceiling(remainTime/1000));
-            angryTime.text = formatTime;
+            angryTime.text = Utils.FormatMS((int)System.Math.Ceiling(remainTime/1000));
             // The bar width scales to the remaining share of the maximum time, with a fixed height
             // of 45.
             UnityExtensions.GetRectTransform(progressBar).sizeDelta = new Vector2(BarLength * (remainTime/Constant.maxAngryTime),45);

@@ -156,8 +156,7 @@ public class UIShopItem : ItemViewRenderer
     IEnumerator LoadHead(string name)
     {
         yield return Resources.LoadAsync<Sprite>("head/" + name);
-        var spr = Resources.Load<Sprite>("head/" + name);
-        imageHead.sprite = spr;
+        imageHead.sprite = Resources.Load<Sprite>("head/" + name);
     }
 
     void OnCoinsOrGemsChange()
