@@ -15,8 +15,8 @@ public class UIShop : UIBase
     {
         base.Start();
         var focusID = GameData.myMaxHeroLv;
-        var data = new UIShopItem.Data[60];
-        for (int i = 1; i <= 60; i++)
+        var data = new UIShopItem.Data[Constant.maxPlantLevel];
+        for (int i = 1; i <= Constant.maxPlantLevel; i++)
         {
             data[i - 1] = new UIShopItem.Data
             {

@@ -130,7 +130,7 @@ public class UIShopItem : ItemViewRenderer
         if (!canBuy)
         {
             // A locked row previews the head two levels up, capped at 60, e.g. level 59 shows 60.
-            var lvShow = Mathf.Min(data.cfg.level + 2, 60);
+            var lvShow = Mathf.Min(data.cfg.level + 2, Constant.maxPlantLevel);
             lblLock.text = lvShow.ToString();
             var cfg = DB_plant.getRow(lvShow.ToString());
             StartCoroutine(LoadHead(cfg.head));
