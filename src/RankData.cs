@@ -337,13 +337,13 @@ static class RankData
     private static float GetHeroLvProgress()
     {
         var ids = Context.persistent.heroIDs.Where(n => n > 0);
-        var mIx = GameData.myMaxHeroLv;
+        var maxLv = GameData.myMaxHeroLv;
 
-        var ratio = Mathf.Pow(2, mIx);
+        var ratio = Mathf.Pow(2, maxLv);
         var have =
             ids.Sum(v => Mathf.Pow(2, v - 1));
 
-        Debug.Log($"prg:{mIx} {have} {ratio}");
+        Debug.Log($"prg:{maxLv} {have} {ratio}");
 
         return (float)have / ratio;
     }
