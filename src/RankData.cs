@@ -327,11 +327,11 @@ static class RankData
     // 格式化玩家得分
     private static string GetMyRankScore()
     {
-        int a = Context.persistent.level * 100 + Context.persistent.wave;
-        int b = GameData.myMaxHeroLv;
-        int c = (int) (Mathf.Clamp(GetHeroLvProgress(), 0, 9) * 10000);
+        int levelWave = Context.persistent.level * 100 + Context.persistent.wave;
+        int heroLv = GameData.myMaxHeroLv;
+        int heroPrg = (int) (Mathf.Clamp(GetHeroLvProgress(), 0, 9) * 10000);
 
-        return $"{a}{b:00}{c:00000}";
+        return $"{levelWave}{heroLv:00}{heroPrg:00000}";
     }
 
     private static float GetHeroLvProgress()
