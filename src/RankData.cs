@@ -345,6 +345,6 @@ static class RankData
 
         Debug.Log($"prg:{maxLv} {have} {ratio}");
 
-        return (float)have / ratio;
+        return have / ratio;
     }
 }
