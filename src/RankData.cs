@@ -109,7 +109,7 @@ static class RankData
             {"sign", Utils.MD5Encrypt(time + uid + "YOUR_SIGN_SALT")}
         };
 
-        IPromise<List<ServerEntry>> promise = HttpServer.Post(url, dict).Then(
+        return HttpServer.Post(url, dict).Then(
             (string res) =>
             {
                 var v = JsonMapper.ToObject(res);
@@ -142,7 +142,6 @@ static class RankData
 
                 return entries;
             });
-        return promise;
     }
 
     public static void TryUpdateAndPull()
