@@ -12,9 +12,9 @@ public static class Native
 
     private static bool hasNotch()
     {
-        bool flag = new AndroidJavaClass("com.merge.pluginlib.NotchHelper").CallStatic<bool>("hasNotch", new object[0]);
+        bool pluginHasNotch = new AndroidJavaClass("com.merge.pluginlib.NotchHelper").CallStatic<bool>("hasNotch", new object[0]);
         // A non-zero safe area offset also counts as a notch when the plugin says no.
-        return flag || Screen.safeArea.y > 0;
+        return pluginHasNotch || Screen.safeArea.y > 0;
     }
 
     public static bool HasNotch()
