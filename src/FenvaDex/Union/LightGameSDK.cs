@@ -174,8 +174,8 @@ namespace FenvaDex.Union
             {
                 // The proxy implements a different Java interface from the other share calls: it
                 // only reports failure with a code and message, or success with no data.
-                HighQualityDouYinShareCallback quickDouYinShareCallback = new HighQualityDouYinShareCallback(callback);
-                Instance.CallStatic("highQualityVideoShare", GetActivity(),quickDouYinShareCallback);
+                HighQualityDouYinShareCallback highQualityDouYinShareCallback = new HighQualityDouYinShareCallback(callback);
+                Instance.CallStatic("highQualityVideoShare", GetActivity(),highQualityDouYinShareCallback);
             };
             
             GetActivity().Call("runOnUiThread", androidJavaRunnable);
