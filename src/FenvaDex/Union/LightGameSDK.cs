@@ -579,21 +579,21 @@ namespace FenvaDex.Union
             }
             
             /// <summary>
-            /// The parameter is a screen recording result despite its name; the parse fills in
+            /// The parameter is a screen recording result; the parse fills in
             /// Errno, ErrMsg and RecordFilePath.
             /// </summary>
-            public void onFail(AndroidJavaObject shareResultObj)
+            public void onFail(AndroidJavaObject recordResultObj)
             {
                 if (screenRecordCallback == null) return;
                 LGScreenRecordResult recordResult = new LGScreenRecordResult();
-                recordResult.ParseAndroidObj(shareResultObj);
+                recordResult.ParseAndroidObj(recordResultObj);
                 UnityDispatcher.PostTask(() => screenRecordCallback.OnFail(recordResult));
             }
-            public void onSuc(AndroidJavaObject shareResultObj)
+            public void onSuc(AndroidJavaObject recordResultObj)
             {
                 if (screenRecordCallback == null) return;
                 LGScreenRecordResult recordResult = new LGScreenRecordResult();
-                recordResult.ParseAndroidObj(shareResultObj);
+                recordResult.ParseAndroidObj(recordResultObj);
                 UnityDispatcher.PostTask(() => screenRecordCallback.OnSuc(recordResult));
             }
         }
