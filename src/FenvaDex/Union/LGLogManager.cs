@@ -45,8 +45,8 @@ namespace FenvaDex.Union
             }
             // Java may call this proxy's getAppSSIDs and getExtraParams while building the result.
             // A null appParam is accepted, and the proxy then returns null maps.
-            var context = new LGAppParamCallback(appParam);
-            return logManager.CallStatic<string>("appendNetParams", url, isApi, context);
+            var appParamCallback = new LGAppParamCallback(appParam);
+            return logManager.CallStatic<string>("appendNetParams", url, isApi, appParamCallback);
         }
 
         public static void SetCustomNetParams(string key, string value)
@@ -110,10 +110,10 @@ namespace FenvaDex.Union
             {
                 Debug.Log(e);
             }
-            var context = logManager.CallStatic<AndroidJavaObject>("getAbConfig", key, defaultConfig);
-            if (context != null)
+            var config = logManager.CallStatic<AndroidJavaObject>("getAbConfig", key, defaultConfig);
+            if (config != null)
             {
-                return context.Call<string>("toString");
+                return config.Call<string>("toString");
             }
             return string.Empty;
         }
@@ -127,10 +127,10 @@ namespace FenvaDex.Union
             }
             // The no-argument overload returns the whole configuration serialized by
             // JSONObject.toString, or string.Empty when Java returns null.
-            var context = logManager.CallStatic<AndroidJavaObject>("getAbConfig");
-            if (context != null)
+            var config = logManager.CallStatic<AndroidJavaObject>("getAbConfig");
+            if (config != null)
             {
-                return context.Call<string>("toString");
+                return config.Call<string>("toString");
             }
             return string.Empty;
         }
@@ -412,19 +412,19 @@ namespace FenvaDex.Union
         /// </summary>
         private static AndroidJavaObject String2JsonObj(string param)
         {
-            AndroidJavaObject context = null;
+            AndroidJavaObject jsonObj = null;
             try
             {
                 if (param != null)
                 {
-                    context = new AndroidJavaObject("org.json.JSONObject", param);
+                    jsonObj = new AndroidJavaObject("org.json.JSONObject", param);
                 }
             }
             catch (Exception e)
             {
                 Debug.Log(e);
             }
-            return context;
+            return jsonObj;
         }
 
         /// <summary>
