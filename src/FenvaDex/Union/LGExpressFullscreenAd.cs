@@ -24,7 +24,7 @@ namespace FenvaDex.Union
         
         }
 
-        public void SetInteractionCallback(ILGFullScreenVideoAdInteractionCallback interactionCallbackC)
+        public void SetInteractionCallback(ILGFullScreenVideoAdInteractionCallback interactionCallback)
         {
 
         }
