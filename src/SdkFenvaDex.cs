@@ -157,7 +157,7 @@ public class SdkFenvaDex : ILGRewardVideoAdCallback, ILGRewardAdInteractionCallb
         rewardUnit.SetRewardName("金币");
         rewardUnit.SetRewardAmount(5);
         rewardUnit.SetExpectedImageSize(new LGBaseConfigAdDTO.ExpectedImageSize(1080, 1920));
-        rewardUnit.SetVideoPlayOrientation(1);
+        rewardUnit.SetVideoPlayOrientation(LGBaseConfigAdDTO.ORIENTATION_VERTICAL);
         adManager.LoadRewardVideoAd(rewardUnit, this);
         
         eventMark("gt_ad_request", "ad_type", GetAdType(), "code_id", getSlotId());

@@ -128,7 +128,7 @@ public class SdkFenvaDexNew : ILGRewardVideoAdCallback
 		rewardVideoAdVo.SetRewardName ("金币");
 		rewardVideoAdVo.SetRewardAmount (5);
 		rewardVideoAdVo.SetExpectedImageSize (new LGBaseConfigAdDTO.ExpectedImageSize (1080, 1920));
-		rewardVideoAdVo.SetVideoPlayOrientation (1);
+		rewardVideoAdVo.SetVideoPlayOrientation (LGBaseConfigAdDTO.ORIENTATION_VERTICAL);
 		rewardVideoAdVo.SetCodeID ("941420656");
 		// The result arrives through OnError or OnRewardVideoAdLoad on this object.
 		adManager.LoadRewardVideoAd (rewardVideoAdVo, this);
