@@ -54,11 +54,11 @@ namespace FenvaDex.Union
             }
             AndroidJavaClass javaClass = new AndroidJavaClass("com.ss.union.sdk.videoshare.dto.LGDouYinShareDTO$Type");
             // Starts from the VIDEO constant, so any value other than Type.PICTURE sends VIDEO.
-            AndroidJavaObject obj = javaClass.GetStatic<AndroidJavaObject>("VIDEO");
+            AndroidJavaObject javaType = javaClass.GetStatic<AndroidJavaObject>("VIDEO");
             if (type == Type.PICTURE) {
-                obj = javaClass.GetStatic<AndroidJavaObject>("PICTURE");
+                javaType = javaClass.GetStatic<AndroidJavaObject>("PICTURE");
             }
-            shareDTO.Set("type", obj);
+            shareDTO.Set("type", javaType);
         }
 
         public void SetBackClass(String backClassPath)
