@@ -109,7 +109,7 @@ static class RankData
             {"sign", Utils.MD5Encrypt(time + uid + "YOUR_SIGN_SALT")}
         };
 
-        IPromise<List<ServerEntry>> promise = HttpServer.Post(url, dict).Then(
+        return HttpServer.Post(url, dict).Then(
             (string res) =>
             {
                 var v = JsonMapper.ToObject(res);
@@ -142,7 +142,6 @@ static class RankData
 
                 return entries;
             });
-        return promise;
     }
 
     public static void TryUpdateAndPull()
@@ -327,24 +326,24 @@ static class RankData
     // 格式化玩家得分
     private static string GetMyRankScore()
     {
-        int a = Context.persistent.level * 100 + Context.persistent.wave;
-        int b = GameData.myMaxHeroLv;
-        int c = (int) (Mathf.Clamp(GetHeroLvProgress(), 0, 9) * 10000);
+        int levelWave = Context.persistent.level * 100 + Context.persistent.wave;
+        int heroLv = GameData.myMaxHeroLv;
+        int heroPrg = (int) (Mathf.Clamp(GetHeroLvProgress(), 0, 9) * 10000);
 
-        return $"{a}{b:00}{c:00000}";
+        return $"{levelWave}{heroLv:00}{heroPrg:00000}";
     }
 
     private static float GetHeroLvProgress()
     {
         var ids = Context.persistent.heroIDs.Where(n => n > 0);
-        var mIx = GameData.myMaxHeroLv;
+        var maxLv = GameData.myMaxHeroLv;
 
-        var ratio = Mathf.Pow(2, mIx);
+        var ratio = Mathf.Pow(2, maxLv);
         var have =
             ids.Sum(v => Mathf.Pow(2, v - 1));
 
-        Debug.Log($"prg:{mIx} {have} {ratio}");
+        Debug.Log($"prg:{maxLv} {have} {ratio}");
 
-        return (float)have / ratio;
+        return have / ratio;
     }
 }
