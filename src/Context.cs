@@ -17,7 +17,7 @@ public static class Context
     public static bool supportSubs = false;
 
 
-    public static bool __isInvalidHeroDragOperation = false;
+    public static bool isInvalidHeroDragOperation = false;
 
     /// <summary>
     /// Runs once, when the static fields are first initialized, before Init is ever called.

@@ -66,7 +66,7 @@ public class DragMgr :  MonoBehaviour,
         // balanced.
         touchCount++;
 
-        if (Context.__isInvalidHeroDragOperation) return;
+        if (Context.isInvalidHeroDragOperation) return;
 
         var localPos = Utils.ScreenPositionToCanvas(e.position);
 
@@ -124,7 +124,7 @@ public class DragMgr :  MonoBehaviour,
     }
 	
     public void OnDrag(PointerEventData e) {
-        if (Context.__isInvalidHeroDragOperation) return;
+        if (Context.isInvalidHeroDragOperation) return;
 
         if (draggingIndex < 0) {
             return;
@@ -220,7 +220,7 @@ public class DragMgr :  MonoBehaviour,
 
         var hero = HeroMgr.heroes[draggingIndex];
 
-        if (Context.__isInvalidHeroDragOperation) {
+        if (Context.isInvalidHeroDragOperation) {
             hero.updateStatus();
             draggingIndex = -1;
             return;

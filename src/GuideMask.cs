@@ -81,12 +81,12 @@ public class GuideMask : MonoBehaviour, IDragHandler, IEndDragHandler, IBeginDra
     public void PassEvt<T>(PointerEventData eventData, ExecuteEvents.EventFunction<T> func, bool shouldBlock=false) where T : IEventSystemHandler
     {
         // Outside the circle, blocking events are dropped. Drag events go through with
-        // Context.__isInvalidHeroDragOperation set, and the flag is cleared after forwarding.
+        // Context.isInvalidHeroDragOperation set, and the flag is cleared after forwarding.
         if(!isPointValid(eventData))
         {
             if(shouldBlock)
                 return;
-            Context.__isInvalidHeroDragOperation = true;
+            Context.isInvalidHeroDragOperation = true;
         }
         var rayList = new List<RaycastResult>();
         EventSystem.current.RaycastAll(eventData, rayList);
@@ -98,7 +98,7 @@ public class GuideMask : MonoBehaviour, IDragHandler, IEndDragHandler, IBeginDra
                 ExecuteEvents.Execute(rayList[i].gameObject, eventData, func);
             }
         }
-        Context.__isInvalidHeroDragOperation = false;
+        Context.isInvalidHeroDragOperation = false;
     }
 
 
