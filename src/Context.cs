@@ -37,7 +37,7 @@ public static class Context
     public static void Init()
     {
         Debug.Log(string.Format("platform:{0}", Application.platform));
-        Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
         Application.targetFrameRate = 60;
         persistent = new PlayerPersistent();
         eventCenter = new EventCenter();
