@@ -337,7 +337,7 @@ public static class GameData
 
     public static bool ShopADInCD()
     {
-        return DateTime.Now.Subtract(_shopADTime).TotalSeconds < 300;
+        return DateTime.Now.Subtract(_shopADTime).TotalSeconds < Constant.shopADCD;
     }
 
     public static void RefreshShopADTime()
