@@ -620,12 +620,12 @@ public static class GameData
         else
         {
             int integerPartLen = tStr.Length;
-            int tenThousandCount = 0;
+            int thousandCount = 0;
             // 当长度大于6时，先按照每三位一组处理
             while (integerPartLen > 6)
             {
                 integerPartLen -= 3;
-                tenThousandCount++;
+                thousandCount++;
             }
 
             // 当10万之内的数字，直接转换（比如 123456 -> 123,456）
@@ -638,7 +638,7 @@ public static class GameData
             string result = tStr;
             foreach (var pair in _symbol)
             {
-                if (pair.Key == Math.Min(tenThousandCount, 24))
+                if (pair.Key == Math.Min(thousandCount, 24))
                 {
                     result += pair.Value;
                     break;
