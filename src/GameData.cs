@@ -80,9 +80,7 @@ public static class GameData
                 UIHome.inst.angryTime.gameObject.SetActive(true);
             }
 
-            var t = Utils.FormatMS((int) Math.Ceiling(_angryTime / 1000));
-
-            UIHome.inst.angryTime.text = t;
+            UIHome.inst.angryTime.text = Utils.FormatMS((int) Math.Ceiling(_angryTime / 1000));
         }
         else
         {
@@ -293,9 +291,7 @@ public static class GameData
         {
             if (id > 0)
             {
-                var cur = total * 10000 / (BigInteger) (Mathf.Pow(2.1f, Mathf.Max(0, heroID - id)) * 10000);
-
-                ret += cur;
+                ret += total * 10000 / (BigInteger) (Mathf.Pow(2.1f, Mathf.Max(0, heroID - id)) * 10000);
             }
         }
 
