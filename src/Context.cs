@@ -64,8 +64,8 @@ public static class Context
         if (persistent.lastPlayTime.ToShortDateString() != DateTime.Now.ToShortDateString())
         {
             persistent.dailyQuests.Clear();
-            // Assigning the list back to itself is kept, presumably to pass through the property
-            // setter so the cleared list is marked for saving.
+            // Assigning the list back to itself passes through the property setter, which saves
+            // the cleared list.
             persistent.dailyQuests = persistent.dailyQuests;
             persistent.AddQuestProgress(QuestData.EQuest.Login, 1);
             newDay = true;

@@ -159,10 +159,9 @@ public static class DB_i18n {
 		user.Add("rename-btn-confirm", new object[]{"rename-btn-confirm", "CONFIRM", "确认", "確認", "確認", @"WEITER"});
 		user.Add("shop-title", new object[]{"shop-title", "SHOP", "商店", "商店", "商店", @"LADEN"});
 		user.Add("spin-title", new object[]{"spin-title", "LUCKY SPIN", "幸运转盘", "幸運轉盤", "幸運轉盤", @"GLÜCKSDREHEN"});
-		// {0} is a composite-format placeholder, filled in by the caller presumably with
-		// string.Format. Every translation of this row and of invite-title keeps exactly one {0}.
-		// Adding {1} to one language without passing a second argument would make string.Format
-		// throw FormatException.
+		// {0} is a placeholder that Context.GetText replaces with its first argument. Every
+		// translation of this row and of invite-title keeps exactly one {0}. A {1} added to one
+		// language without a second argument would be shown as written.
 		user.Add("spin-ad-cd", new object[]{"spin-ad-cd", "Next free spin in {0}", "距离下次免费还有 {0}", "距離下次免費還有 {0}", "距離下次免費還有 {0}", @"Nächster Freispiel in {0}"});
 		// The <outline ...> and <br/> tags are markup passed through to the text renderer, not
 		// escaped. A translation must keep each opening tag closed, or the rest of the label may
