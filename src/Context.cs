@@ -17,7 +17,7 @@ public static class Context
     public static bool supportSubs = false;
 
 
-    public static bool __isInvalidHeroDragOperation = false;
+    public static bool isInvalidHeroDragOperation = false;
 
     /// <summary>
     /// Runs once, when the static fields are first initialized, before Init is ever called.
@@ -37,7 +37,7 @@ public static class Context
     public static void Init()
     {
         Debug.Log(string.Format("platform:{0}", Application.platform));
-        Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
         Application.targetFrameRate = 60;
         persistent = new PlayerPersistent();
         eventCenter = new EventCenter();
@@ -64,8 +64,8 @@ public static class Context
         if (persistent.lastPlayTime.ToShortDateString() != DateTime.Now.ToShortDateString())
         {
             persistent.dailyQuests.Clear();
-            // Assigning the list back to itself is kept, presumably to pass through the property
-            // setter so the cleared list is marked for saving.
+            // Assigning the list back to itself passes through the property setter, which saves
+            // the cleared list.
             persistent.dailyQuests = persistent.dailyQuests;
             persistent.AddQuestProgress(QuestData.EQuest.Login, 1);
             newDay = true;

@@ -80,9 +80,7 @@ public static class GameData
                 UIHome.inst.angryTime.gameObject.SetActive(true);
             }
 
-            var t = Utils.FormatMS((int) Math.Ceiling(_angryTime / 1000));
-
-            UIHome.inst.angryTime.text = t;
+            UIHome.inst.angryTime.text = Utils.FormatMS((int) Math.Ceiling(_angryTime / 1000));
         }
         else
         {
@@ -293,9 +291,7 @@ public static class GameData
         {
             if (id > 0)
             {
-                var cur = total * 10000 / (BigInteger) (Mathf.Pow(2.1f, Mathf.Max(0, heroID - id)) * 10000);
-
-                ret += cur;
+                ret += total * 10000 / (BigInteger) (Mathf.Pow(2.1f, Mathf.Max(0, heroID - id)) * 10000);
             }
         }
 
@@ -337,7 +333,7 @@ public static class GameData
 
     public static bool ShopADInCD()
     {
-        return DateTime.Now.Subtract(_shopADTime).TotalSeconds < 300;
+        return DateTime.Now.Subtract(_shopADTime).TotalSeconds < Constant.shopADCD;
     }
 
     public static void RefreshShopADTime()
@@ -620,12 +616,12 @@ public static class GameData
         else
         {
             int integerPartLen = tStr.Length;
-            int tenThousandCount = 0;
+            int thousandCount = 0;
             // 当长度大于6时，先按照每三位一组处理
             while (integerPartLen > 6)
             {
                 integerPartLen -= 3;
-                tenThousandCount++;
+                thousandCount++;
             }
 
             // 当10万之内的数字，直接转换（比如 123456 -> 123,456）
@@ -638,7 +634,7 @@ public static class GameData
             string result = tStr;
             foreach (var pair in _symbol)
             {
-                if (pair.Key == Math.Min(tenThousandCount, 24))
+                if (pair.Key == Math.Min(thousandCount, 24))
                 {
                     result += pair.Value;
                     break;
