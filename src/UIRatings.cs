@@ -36,7 +36,7 @@ public class UIRatings : UIBase
         }
 
         // Static flag limits the prompt to one showing per app session.
-        __showed = true;
+        _showed = true;
     }
 
     public void OnTapRate()
@@ -70,7 +70,7 @@ public class UIRatings : UIBase
         return content;
     }
 
-    static bool __showed;
+    static bool _showed;
     bool _isFeedback;
 
     public void OnTapNO()
@@ -88,7 +88,7 @@ public class UIRatings : UIBase
     /// </summary>
     public static bool ShouldPrompt()
     {
-        if (__showed) return false;
+        if (_showed) return false;
         if (Context.persistent.ratingsRejected == 0) return true;
         if (Context.persistent.ratingsRejected < 0) return false;
         if (Context.persistent.ratingsRejected >= 2) return false;

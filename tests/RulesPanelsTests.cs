@@ -26,7 +26,7 @@ public class RulesPanelsTests
     public void TheRatingPromptAsksUntilRatedOrRefusedTwiceAndAfterOneRefusalOnlyAnotherDay()
     {
         var p = Context.persistent;
-        Set(typeof(UIRatings), "__showed", false);
+        Set(typeof(UIRatings), "_showed", false);
         Assert.True(UIRatings.ShouldPrompt());
         p.ratingsRejected = 1;
         p.ratingsRejectDate = DateTime.Today;
@@ -46,7 +46,7 @@ public class RulesPanelsTests
         Panel<UIRatings>().OnTapNO();
         Assert.Equal(1, PlayerPrefs.GetInt("ratingsRejected"));
         Assert.Equal(DateTime.Today, new PlayerPersistent().ratingsRejectDate);
-        Set(typeof(UIRatings), "__showed", false);
+        Set(typeof(UIRatings), "_showed", false);
         Assert.False(UIRatings.ShouldPrompt());
 
         // Stars 1-3 turn "rate" into feedback by mail, 4-5 open the store page; either way it is never asked again.

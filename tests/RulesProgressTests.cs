@@ -70,7 +70,7 @@ public class RulesProgressTests
         Frames(70);
         Assert.Equal("3/3", WaveLabel);
         Assert.True(fx.activeSelf);
-        Set(typeof(UIRatings), "__showed", false);
+        Set(typeof(UIRatings), "_showed", false);
 
         var boss = Spawn(1, 3).Single();
         Assert.True(boss.isBigBoss);
